@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class BeginPlayerAnim : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void FinishPlayAnim()
+	{
+		GameObject.Find("Controllers/Manager").GetComponent<Loop>().Init01();
+		FightUiManager.getInstance().ShowBeginGameButton();
+		Destroy(this.gameObject);
+	}
+}
