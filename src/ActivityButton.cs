@@ -16,4 +16,12 @@ public class ActivityButton : MonoBehaviour {
 	void Update () {
 	
 	}
+
+	void OnClick () {
+		if (!GameManager.getInstance().OpUnLock) return;
+		MainGameManager.getInstance().m_Board.Show(false, MainGameManager.getInstance().EndDel);
+		ResourceManager.getInstance().m_Board.gameObject.SetActive(false);
+		CapsuleToysManager.getInstance().m_Board.Show(true);
+		GameObject.Find("SoundManager").GetComponent<SoundController>().Play_A_Sound("S_Water");
+	}
 }

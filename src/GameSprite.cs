@@ -219,7 +219,7 @@ public class GameSprite : MonoBehaviour {
 		{
 			if(GlobalConfigData._Enemys.Count>0)
 			{
-				foreach(EnemyData obj in GlobalConfigData._Enemys)
+				foreach(GlobalConfigData.Enemy obj in GlobalConfigData._Enemys)
 				{
 					if(obj.ID == ID)
 					{
@@ -247,7 +247,7 @@ public class GameSprite : MonoBehaviour {
 		{
 			if(GlobalConfigData._Goodies.Count>0)
 			{
-				foreach(GoodieData obj in GlobalConfigData._Goodies)
+				foreach(GlobalConfigData.Goodie obj in GlobalConfigData._Goodies)
 				{
 					if(obj.ID == ID)
 					{

@@ -15,6 +15,6 @@ public class NetBoard : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        NetManager.getInstance().Conduct();
     }
 }

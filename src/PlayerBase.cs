@@ -147,7 +147,7 @@ public class PlayerBase : MonoBehaviour
 			if(Paused)
 			{
 				Paused = false;
-				if(!ReviveManager.getInstance().m_Board.activeSelf)
+				if(!ReviveManager.getInstance().m_Board.gameObject.activeSelf)
 				{
 				UnityEngine.Debug.Log("stop pause ................................!!!");
 				GameData._PauseTime = Time.time - GameData._PauseStartTime;

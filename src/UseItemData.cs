@@ -20,6 +20,7 @@ public enum ITEMUSETYPE
 	HoldPickUp =16,     //磁力吸收
 	CoinNum= 17,		//金币加成
 	oneKeyPickUp= 18,	//一键回收金币
+	ADD_SHOW, BECOMEGOLD, BEGIN_FASTFLY, DEATH_FLY, DEATH_RELAY, FASTFIY, MAGNET, MONSTERBECOMEGOLD, PROTECT, RANDOM_ADD, RANDOM_ITEM, RANDOM_PET,
 }
 
 public class UseItemData

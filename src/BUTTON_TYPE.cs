@@ -1,0 +1,6 @@
+public enum BUTTON_TYPE
+{
+	muisc,
+	sound,
+	shock,
+}

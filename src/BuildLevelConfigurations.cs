@@ -1,0 +1,26 @@
+using System.Xml;
+
+public class BuildLevelConfigurations
+{
+	private static BuildLevelConfigurations m_Instance;
+
+	private BuildLevelConfigurations()
+	{
+	}
+
+	public static BuildLevelConfigurations getInstance()
+	{
+		if (m_Instance == null)
+		{
+			m_Instance = new BuildLevelConfigurations();
+		}
+		return m_Instance;
+	}
+
+	public void GetLevelConfigurations()
+	{
+		XmlNode root = ConfigXml.Load("LevelConfigurations");
+		ConfigXml.Read(root.SelectSingleNode("LevelSettings"), typeof(LevelConfigData.LevelSettings), LevelConfigData._LevelSettings);
+		ConfigXml.ReadList(root, "SpeedUp", LevelConfigData._SpeedUp);
+	}
+}

@@ -1,0 +1,6 @@
+public class CapsuleToysConfigureData
+{
+	public int GoldEggCost;
+	public int SilverEggCost;
+	public int BronzeEggCost;
+}

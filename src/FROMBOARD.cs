@@ -1,0 +1,6 @@
+public enum FROMBOARD
+{
+	MAIN = 0,
+	MAINGAME = MAIN,
+	PREFIGHT,
+}

@@ -1,0 +1,10 @@
+public enum NetType
+{
+    None,
+    Login,
+    GetID,
+    Log,
+    Notice,
+    NewCard,
+    GM
+}

@@ -1,0 +1,8 @@
+public enum RANK_TYPE
+{
+	Today,
+	Week,
+	Month,
+	History,
+	My,
+}

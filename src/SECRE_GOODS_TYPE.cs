@@ -1,0 +1,6 @@
+public enum SECRE_GOODS_TYPE
+{
+	Role,
+	Pet,
+	Item,
+}

@@ -1,0 +1,9 @@
+public enum SHOP_TYPE
+{
+	NONE,
+	HP,
+	ROLE,
+	PET,
+	GOLD,
+	DIAMOND,
+}

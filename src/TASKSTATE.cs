@@ -1,0 +1,7 @@
+public enum TASKSTATE
+{
+	wait = 0,
+	underway = wait,
+	finish,
+	getted,
+}

@@ -1,0 +1,6 @@
+namespace com.solreRen.Board
+{
+	class BoardMarker
+	{
+	}
+}

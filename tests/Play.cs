@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the game as example/ does, with a fresh PlayerPrefs file, and plays typed commands.
+public abstract class Play : IDisposable
+{
+    protected readonly string Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+    protected readonly StringWriter Out = new StringWriter();
+
+    protected void Boot() { ExampleGame.Boot(Prefs); }
+
+    protected string Do(params string[] lines)
+    {
+        Out.GetStringBuilder().Clear();
+        foreach (var line in lines) ExampleGame.Execute(line, Out);
+        return Out.ToString();
+    }
+
+    protected static PlayerData Player { get { return PlayerData.getInstance(); } }
+
+    public void Dispose() { if (File.Exists(Prefs)) File.Delete(Prefs); }
+}
