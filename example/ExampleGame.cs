@@ -10,7 +10,7 @@ using UnityEngine;
 // Does the Unity player's part: starts the game from scene 0 and takes typed input (used by the tests too).
 public static class ExampleGame
 {
-	public const string Help = "commands: click NAME[#N] [MESSAGE] | tap | key Escape|Home | gui X Y | type NAME TEXT | offline on|off | background | wait SECONDS | show | quit";
+	public const string Help = "commands: click NAME[#N] [MESSAGE] | tap | key Escape|Home | gui X Y | type NAME TEXT | offline on|off | background | scene N | wait SECONDS | show | quit";
 
 	// The message a tk2d item sends to its target when the name alone does not pick it (OnClick otherwise).
 	static readonly Dictionary<string, string> messages = new Dictionary<string, string>
@@ -89,6 +89,11 @@ public static class ExampleGame
 			case "offline":
 				Host.Reachability = a.Length > 1 && a[1] == "off" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 				break;
+			case "scene":
+				int n;
+				if (a.Length > 1 && int.TryParse(a[1], out n)) { Application.LoadLevel(n); Host.Step(); }
+				else output.WriteLine("scene N");
+				break;
 			case "background":
 				Host.ApplicationPause(true);
 				Host.Step();
@@ -162,6 +167,12 @@ public static class ExampleGame
 		foreach (var g in Host.SceneObjects)
 			if (g.transform.parent == null && g.activeInHierarchy && HasContent(g.transform)) Print(g.transform, 0, o, seen, index);
 		if (Application.loadedLevel == 3) World(o);
+		var map = First(typeof(MapCreator)) as MapCreator;
+		if (map != null)
+		{
+			var f = Application.streamingAssetsPath + "/" + map.MapFileName + ".xml";
+			o.WriteLine("ruler at " + Pos(map.gameObject) + (map.transform.position.x > map.ZeroV3.x + map.MapLength ? ", saved " + f + ":\n" + File.ReadAllText(f) : ""));
+		}
 		var quit = First(typeof(AppQuit)) as AppQuit;
 		if (AppQuit.WinNow && quit != null)
 		{
@@ -210,6 +221,9 @@ public static class ExampleGame
 			var clip = sprite as tk2dClippedSprite;
 			l.Add((named ? g.name : "") + "<" + sprite.CurrentSprite.name + (clip != null ? " " + clip.ClipRect.width.ToString("0.00", CultureInfo.InvariantCulture) : "") + ">");
 		}
+		var item = g.GetComponent<PreFightItem>();
+		if (item != null && item.m_data != null)
+			l.Add("price=" + (item.m_data.m_Money != 0 ? item.m_data.m_Money + " coins" : item.m_data.m_Diamond + " diamonds"));
 		if (IsButton(g))
 		{
 			var name = g.name + (seen != null && seen[g.name] > 1 ? "#" + index[g] : "");

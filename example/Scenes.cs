@@ -13,7 +13,7 @@ static class Scenes
 		Host.RegisterScene(4, "MapData_01_01", Map);
 	}
 
-	// Shared by every scene: sound, network popups and polling, floating labels, the quit dialog.
+	// Shared by every scene: sound, network popups and polling, floating labels, the quit dialog, the pay result.
 	static void Common(bool full)
 	{
 		B.Add<SoundController>(null, "SoundManager");
@@ -25,6 +25,7 @@ static class Scenes
 		var fly = B.Add<FlyLabelManager>(null, "FlyLabelManager");
 		fly.m_BaseFly = B.Make<FlyLabelObj>(fly.gameObject, "FlyLabel", false).gameObject;
 		B.Add<AppQuit>(null, "AppQuit");
+		B.Add<PayResult>(null, "PayResult");
 	}
 
 	static GameObject Popup(GameObject parent, string name, string text, string button)
@@ -92,7 +93,10 @@ static class Scenes
 		m.hao_obj = B.Sprite(g, "VipBadge", "hao").gameObject;
 		m.m_MoveObj = B.Go("RoleModel", g);
 		foreach (var n in new[] { "RoleButton", "PetButton", "BeginGame", "SetGameButton", "MailButton", "RankButton", "NoticeButton" })
-			B.Btn<MainGameButton>(g, n);
+		{
+			var b = B.Btn<MainGameButton>(g, n);
+			b.m_MaskSprex = B.Sprite(b.gameObject, "Mask", "mask");
+		}
 		B.Btn<ActivityButton>(g, "ActivityButton");
 		m.m_TaskGiftObj = B.Btn<MainGameButton>(g, "GiftButton").gameObject;
 		B.Anim(m.m_TaskGiftObj, "taskgift_Animation").AddClip("taskgift_02Animation", 1f);
@@ -328,10 +332,11 @@ static class Scenes
 	static void Run()
 	{
 		Common(true);
+		B.Add<Camera>(null, "Main Camera").tag = "MainCamera";
 		B.Add<InitGame>(null, "InitGame");
 		var manager = B.Go("Manager", B.Go("Controllers"));
 		manager.AddComponent<GameData>();
-		B.Fill(manager.AddComponent<Loop>());
+		manager.AddComponent<Loop>();
 		var upButton = B.Go("UpButton", null, 0, 50);
 		B.Box(upButton, 1, 1, true);
 		upButton.AddComponent<up>();

@@ -21,6 +21,7 @@ public class ActivityButton : MonoBehaviour {
 		if (!GameManager.getInstance().OpUnLock) return;
 		MainGameManager.getInstance().m_Board.Show(false, MainGameManager.getInstance().EndDel);
 		ResourceManager.getInstance().m_Board.gameObject.SetActive(false);
+		CapsuleToysManager.getInstance().ShowAllText();
 		CapsuleToysManager.getInstance().m_Board.Show(true);
 		GameObject.Find("SoundManager").GetComponent<SoundController>().Play_A_Sound("S_Water");
 	}

@@ -53,7 +53,7 @@ public class CapsuleToysManager {
 
 	public void ClickGoldBtn()
 	{
-		OpenEgg(goldEggCost, CapsuleToys.goldEggList, m_Board.goldBtnCollider);
+		OpenEgg(goldEggCost, CapsuleToys.capsuleToysConfigureData.GoldEggCostType, CapsuleToys.goldEggList, m_Board.goldBtnCollider);
 	}
 
 	public void ClickSilverBtn()
@@ -64,7 +64,7 @@ public class CapsuleToysManager {
 		{
 			pool = CapsuleToys.silverEggEasyList;
 		}
-		if (OpenEgg(silverEggCost, pool, m_Board.silverBtnCollider))
+		if (OpenEgg(silverEggCost, CapsuleToys.capsuleToysConfigureData.SilverEggCostType, pool, m_Board.silverBtnCollider))
 		{
 			PlayerData.getInstance().m_ClickSilverBtnTimes++;
 			PlayerData.getInstance().SaveData();
@@ -73,7 +73,7 @@ public class CapsuleToysManager {
 
 	public void ClickBronzeBtn()
 	{
-		OpenEgg(bronzeEggCost, CapsuleToys.bronzeEggList, m_Board.copperBtnCollider);
+		OpenEgg(bronzeEggCost, CapsuleToys.capsuleToysConfigureData.BronzeEggCostType, CapsuleToys.bronzeEggList, m_Board.copperBtnCollider);
 	}
 
 	public void GotoDiamondShop()
@@ -83,15 +83,34 @@ public class CapsuleToysManager {
 		ShopManager.getInstance().Show(true, SHOP_TYPE.DIAMOND);
 	}
 
-	bool OpenEgg(int cost, List<CapsuleToysData> pool, BoxCollider btn)
+	public void GotoGoldShop()
+	{
+		m_Board.Show(false);
+		ResourceManager.getInstance().m_Board.gameObject.SetActive(true);
+		ShopManager.getInstance().Show(true, SHOP_TYPE.GOLD);
+	}
+
+	bool OpenEgg(int cost, int costType, List<CapsuleToysData> pool, BoxCollider btn)
 	{
 		PlayerData p = PlayerData.getInstance();
-		if (p.m_Diamonds < cost)
+		if (costType == 6001)
 		{
-			ShopManager.getInstance().m_NotEnoughTipsBoard.Show(true, GotoDiamondShop, null, UiProperties.GetDict("DiamondsError"));
-			return false;
+			if (p.m_Money < cost)
+			{
+				ShopManager.getInstance().m_NotEnoughTipsBoard.Show(true, GotoGoldShop, null, UiProperties.GetDict("GoldError"));
+				return false;
+			}
+			p.m_Money -= cost;
 		}
-		p.m_Diamonds -= cost;
+		else
+		{
+			if (p.m_Diamonds < cost)
+			{
+				ShopManager.getInstance().m_NotEnoughTipsBoard.Show(true, GotoDiamondShop, null, UiProperties.GetDict("DiamondsError"));
+				return false;
+			}
+			p.m_Diamonds -= cost;
+		}
 
 		//按权重抽取，已拥有的角色和侍宠不再抽中
 		List<CapsuleToysData> list = new List<CapsuleToysData>();

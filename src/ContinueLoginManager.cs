@@ -116,7 +116,7 @@ public class ContinueLoginManager {
 				PlayerData.getInstance().m_Diamonds += _data.m_Num;
                 break;
             default:
-                PlayerData.getInstance().m_ItemDic.Add(_data.m_ID, _data.m_Num);
+                PlayerData.getInstance().AddItem(_data.m_ID, _data.m_Num);
                 break;
         }
         PlayerData.getInstance().SaveData();

@@ -780,7 +780,7 @@ public class PlayerData
         int year = System.DateTime.Now.Year;
         string[] m_BuyVipDateYMD = m_BuyVipDate.Split(new char[] { '-' });
         DateTime now = new DateTime(int.Parse(m_BuyVipDateYMD[0]), int.Parse(m_BuyVipDateYMD[1]),int.Parse(m_BuyVipDateYMD[2]));
-        TimeSpan outspan = System.DateTime.Now.Subtract(now);
+        TimeSpan outspan = new DateTime(year, month, day).Subtract(now);
         //购买日期晚于今天时，取消VIP
         if (outspan.Days < 0)
         {

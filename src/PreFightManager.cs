@@ -62,11 +62,11 @@ public class PreFightManager {
 	}
 	public void RandomLuck(ITEMUSETYPE ii){
 		if(ii == ITEMUSETYPE.RANDOM_ITEM){
-			int index = ItemData.ConcealItemList.Count - 1;
+			int index = ItemData.ConcealItemList.Count;
 			PlayerData.getInstance().m_LuckItem = Random.Range(0, index);
 			m_Board.ShowLuckItem(true);
 		}else{
-			int index = ShopData.m_PetShopList.Count - 1;			
+			int index = ShopData.m_PetShopList.Count;			
 			PlayerData.getInstance().m_LuckPet = Random.Range(0, index);
 			PlayerData.getInstance().SaveData();
 			m_Board.ShowLuckPet(true);
@@ -92,6 +92,7 @@ public class PreFightManager {
 		m_HaveRandomItem = false;
 		m_HaveRandomPet = false;
 		//实际使用的道具列表过滤
+		m_DestUseItemList.Clear();
 		PlayerData.getInstance().m_MemoryUseItemList.Clear();
 		
 		//加入使用道具ID

@@ -124,7 +124,8 @@ public class ResourceBoard : MonoBehaviour
                 isCompute = true;
             }
         }
-        PlayerData.getInstance().m_LastGameTime = System.DateTime.Now;
+        PlayerData.getInstance().m_LastGameTime = System.DateTime.Now.AddSeconds(-test);
+        PlayerData.getInstance().SaveHpTime();
         ReFeshResource();
         PlayerData.getInstance().SaveData();
     }

@@ -36,11 +36,11 @@ public class SecretShopBoard : MonoBehaviour
     public void ReFresh()
     {
         int count = ShopData.ReFreshSecreGoodsList();
-        int rand1 = UnityEngine.Random.Range(0, count - 1);
+        int rand1 = UnityEngine.Random.Range(0, count);
         int rand2 = rand1;
         while (rand1 == rand2)
         {
-            rand2 = UnityEngine.Random.Range(0, count - 1);
+            rand2 = UnityEngine.Random.Range(0, count);
             if (rand1 != rand2)
             {
                 break;
@@ -49,7 +49,7 @@ public class SecretShopBoard : MonoBehaviour
         int rand3 = rand2;
         while (rand3 == rand2 || rand3 == rand1)
         {
-            rand3 = UnityEngine.Random.Range(0, count - 1);
+            rand3 = UnityEngine.Random.Range(0, count);
             if (rand1 != rand3 && rand2 != rand3)
             {
                 break;

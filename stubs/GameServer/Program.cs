@@ -91,8 +91,8 @@ public sealed class GameServerHandle
             if (answer == null) c.Response.StatusCode = 404;
             byte[] body = Encoding.UTF8.GetBytes(answer ?? "not found");
             c.Response.ContentType = "text/plain; charset=utf-8";
-            c.Response.OutputStream.Write(body, 0, body.Length);
-            c.Response.Close();
+            try { c.Response.OutputStream.Write(body, 0, body.Length); c.Response.Close(); }
+            catch (HttpListenerException) { } // the client went away before reading its answer
         }
     }
 
@@ -110,7 +110,8 @@ public sealed class GameServerHandle
                 return Json(new { userId = id });
             case "loginReward":
                 if (u == null) return "-1";
-                if (u.LastLogin != today) u.Days = u.LastLogin == today.AddDays(-1) ? u.Days % 7 + 1 : 1;
+                if (u.LastLogin == today) return "-1";
+                u.Days = u.LastLogin == today.AddDays(-1) ? u.Days % 7 + 1 : 1;
                 u.LastLogin = today;
                 return Json(new { cumulative = u.Days.ToString() });
             case "addDiamond":

@@ -10,6 +10,7 @@ namespace UnityEngine
         public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static event Action<string> Recorded;
         public static bool Quit;
+        public static bool BillingPaid; // set only by tests: the billing bridge then answers paid
 
         public static void Reset(string prefsPath)
         {
@@ -20,6 +21,8 @@ namespace UnityEngine
             Physics.Reset();
             Random.seed = 0;
             Quit = false;
+            BillingPaid = false;
+            AndroidJavaObject.answers.Clear();
             Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             PlayerPrefs.Open(prefsPath);
         }

@@ -282,6 +282,7 @@ namespace UnityEngine
             }
             if (pendingLevel >= 0) LoadNow(pendingLevel);
             Prepare();
+            AndroidJavaObject.Answer();
             Each("FixedUpdate");
             Physics.Step();
             Prepare();

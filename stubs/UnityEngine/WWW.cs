@@ -1,5 +1,6 @@
 // Stand-in of the Unity 4 engine for this project: WWW does real HTTP in the background (POST of a url-encoded
-// form when fields were added, else GET; file:// URLs read the file).
+// form when fields were added, else GET; file:// URLs read the file). Frames run faster than real time, so isDone
+// waits for an answer up to 2 s of real time after the request started.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -12,12 +13,14 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         volatile bool done;
         string _text = "", _error;
+        readonly Task task;
+        readonly DateTime answerBy = DateTime.UtcNow.AddSeconds(2);
 
         public WWW(string url) : this(url, null) { }
         public WWW(string url, WWWForm form)
         {
             this.url = url;
-            Task.Run(async () =>
+            task = Task.Run(async () =>
             {
                 try
                 {
@@ -36,7 +39,7 @@ namespace UnityEngine
         }
 
         public string url { get; private set; }
-        public bool isDone { get { return done; } }
+        public bool isDone { get { if (!done) task.Wait(Math.Max(0, (int)(answerBy - DateTime.UtcNow).TotalMilliseconds)); return done; } }
         public float progress { get { return done ? 1f : 0f; } }
         public string error { get { return done ? _error : null; } }
         public string text { get { return done ? _text : ""; } }
