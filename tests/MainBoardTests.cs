@@ -4,13 +4,6 @@ using Xunit;
 
 public class MainBoardTests : Play
 {
-    void Start(Action<PlayerData> set)
-    {
-        Boot(); Do("wait 3");
-        set(Player); Player.SaveData(); Player.SaveHpTime();
-        Boot(); Do("wait 3");
-    }
-
     [Fact]
     public void MainBoardButtonsOpenTheirBoards()
     {

@@ -5,16 +5,6 @@ using Xunit;
 
 public class MenuPartsTests : Play
 {
-    void Start(Action<PlayerData> set)
-    {
-        Boot();
-        Do("wait 3");
-        set(Player);
-        Player.SaveData();
-        Boot();
-        Do("wait 3");
-    }
-
     static PreFightItem Item(int n) { return PreFightManager.getInstance().m_Board.m_PreFightItemObjList[n - 1]; }
 
     [Fact]

@@ -13,6 +13,14 @@ public abstract class Play : IDisposable
 
     protected void Boot() { ExampleGame.Boot(Prefs); }
 
+    // Starts with saved progress: a first launch, the change, saved, then the next launch.
+    protected void Start(Action<PlayerData> set)
+    {
+        Boot(); Do("wait 3");
+        set(Player); Player.SaveData(); Player.SaveHpTime();
+        Boot(); Do("wait 3");
+    }
+
     protected string Do(params string[] lines)
     {
         Out.GetStringBuilder().Clear();

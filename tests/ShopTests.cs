@@ -3,13 +3,6 @@ using Xunit;
 
 public class ShopTests : Play
 {
-    void Start(Action<PlayerData> set)
-    {
-        Boot(); Do("wait 3");
-        set(Player); Player.SaveData();
-        Boot(); Do("wait 3");
-    }
-
     [Fact]
     public void ShopTabsCloseBackToTheBoardTheyCameFrom()
     {
