@@ -48,7 +48,7 @@ public static class ExampleGame
 		if (a.Length == 0) return true;
 		switch (a[0].ToLowerInvariant())
 		{
-			case "quit": case "exit": return false;
+			case "quit": return false;
 			case "show": Show(output); break;
 			case "wait":
 				float s;

@@ -10,7 +10,6 @@ public class ConfigXml
 	public static XmlNode Load(string fileName)
 	{
 		XmlDocument xmlDoc = new XmlDocument();
-		xmlDoc.XmlResolver = null;
 		xmlDoc.Load(Application.dataPath + "/StreamingAssets/" + fileName + ".xml");
 		return xmlDoc.SelectSingleNode("Configurations");
 	}

@@ -4,13 +4,10 @@ public class FightUiButton : MonoBehaviour {
 
 	void OnClick()
 	{
-		if (transform.name == "BeginButton")
-		{
-			GameData._GameStart = true;
-			gameObject.SetActive(false);
-			ButtonManager.getInstance().m_Flybutton.gameObject.SetActive(true);
-			ButtonManager.getInstance().ShowButton(true);
-		}
+		GameData._GameStart = true;
+		gameObject.SetActive(false);
+		ButtonManager.getInstance().m_Flybutton.gameObject.SetActive(true);
+		ButtonManager.getInstance().ShowButton(true);
 		GameObject.Find("SoundManager").GetComponent<SoundController>().Play_A_Sound("S_Water");
 	}
 }

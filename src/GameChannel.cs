@@ -1,5 +1,4 @@
 public enum GameChannel
 {
-	Channel_Default,
 	Channel_Telecom,
 }

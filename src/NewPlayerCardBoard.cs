@@ -13,19 +13,14 @@ public class NewPlayerCardBoard : MonoBehaviour
 
     public void Show(bool b)
     {
+        gameObject.SetActive(b);
         if (!b)
         {
-            gameObject.SetActive(false);
             return;
         }
-        gameObject.SetActive(true);
         for (int i = 0; i < m_ItemList.Count; i++)
         {
-            m_ItemList[i].gameObject.SetActive(i < NewPlayerCardData.ItemList.Count);
-            if (i < NewPlayerCardData.ItemList.Count)
-            {
-                m_ItemList[i].ReFresh(NewPlayerCardData.ItemList[i]);
-            }
+            m_ItemList[i].ReFresh(NewPlayerCardData.ItemList[i]);
         }
         transform.localScale = new Vector3(0.5f, 0.5f, 1f);
         AnimateScale.Do(gameObject, EZAnimation.ANIM_MODE.To, new Vector3(1f, 1f, 1f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.ElasticOut), 0.6f, 0.0f, null, null);

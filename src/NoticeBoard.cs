@@ -12,12 +12,11 @@ public class NoticeBoard : MonoBehaviour
 
     public void Show(bool b)
     {
+        gameObject.SetActive(b);
         if (!b)
         {
-            gameObject.SetActive(false);
             return;
         }
-        gameObject.SetActive(true);
         transform.localScale = new Vector3(0.5f, 0.5f, 1f);
         AnimateScale.Do(gameObject, EZAnimation.ANIM_MODE.To, new Vector3(1f, 1f, 1f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.ElasticOut), 0.6f, 0.0f, null, null);
     }

@@ -5,13 +5,7 @@ public class NoticeBoardButton : MonoBehaviour
     void OnClick()
     {
         if (!GameManager.getInstance().OpUnLock) return;
-
-        switch (transform.name)
-        {
-            case "CloseButton":
-                NoticeManager.getInstance().Show(false);
-                GameObject.Find("SoundManager").GetComponent<SoundController>().Play_A_Sound("u_cancel");
-                break;
-        }
+        NoticeManager.getInstance().Show(false);
+        GameObject.Find("SoundManager").GetComponent<SoundController>().Play_A_Sound("u_cancel");
     }
 }

@@ -36,12 +36,7 @@ public class TaskGiftBoard : MonoBehaviour {
 
 	public void GetGift()
 	{
-		GrowTaskGiftData g = TaskData.m_GrowTaskGiftList[PlayerData.getInstance().m_GrowTaskGiftIndex];
-		if(PlayerData.getInstance().m_FinishTaskNum < g.m_TaskNum)
-		{
-			return;
-		}
-		PlayerData.getInstance().m_Diamonds += g.m_RewardDiamonds;
+		PlayerData.getInstance().m_Diamonds += TaskData.m_GrowTaskGiftList[PlayerData.getInstance().m_GrowTaskGiftIndex].m_RewardDiamonds;
 		if(PlayerData.getInstance().m_GrowTaskGiftIndex < TaskData.m_GrowTaskGiftList.Count - 1)
 		{
 			PlayerData.getInstance().m_GrowTaskGiftIndex++;

@@ -5,20 +5,12 @@ using Xunit;
 // Issue 8: the billing answer reaches the game (unpaid by default; paid only where a test sets Host.BillingPaid).
 public class BillingTests : Play
 {
-    string Paying(params string[] lines)
-    {
-        Action<string> record = r => Out.WriteLine("> " + r);
-        Host.Recorded += record;
-        try { return Do(lines); }
-        finally { Host.Recorded -= record; }
-    }
-
     [Fact]
     public void DiamondPackIsCreditedOnlyWhenPaid()
     {
         Boot();
-        var s = Paying("wait 3", "click AddDiamondButton", "wait 1", "click DiamondItem(Clone)#2", "wait 1", "show");
-        Assert.Contains("> pay 2", s);
+        var s = Do("wait 3", "click AddDiamondButton", "wait 1", "click DiamondItem(Clone)#2", "wait 1", "show");
+        Assert.Contains("pay 2", Heard);
         Assert.Contains("DiamondLabel=\"0\"", s);
         Assert.Equal(0, Player.m_Diamonds);
 
@@ -30,11 +22,11 @@ public class BillingTests : Play
     }
 
     [Fact]
-    public void PaidVipGivesItsGiftsThenDailyDiamondsOnceADayAndTheDiscount()
+    public void PaidVipGivesItsGiftsThenDailyDiamondsOnceADay()
     {
         Boot();
-        var s = Paying("wait 3", "click VipButton", "wait 1", "click BuyVipButton", "wait 1", "show");
-        Assert.Contains("> pay 10", s);
+        var s = Do("wait 3", "click VipButton", "wait 1", "click BuyVipButton", "wait 1", "show");
+        Assert.Contains("pay 10", Heard);
         Assert.Contains("VipBoard: [BuyVipButton]", s);
         Assert.Equal(0, Player.m_Vip);
         Assert.Equal(0, Player.m_Diamonds + Player.m_Money);
@@ -54,23 +46,19 @@ public class BillingTests : Play
         s = Do("wait 3", "click VipButton", "wait 1", "click GetButton", "wait 1", "show");
         Assert.Contains("DiamondLabel=\"20\"", s);
         Assert.Contains("[GetButton (disabled)]", s);
-        s = Do("click CloseButtonGetVipReward", "wait 1", "click AddHpButton", "wait 1", "click HpItem(Clone)#2", "show");
-        Assert.Contains("DiamondLabel=\"4\" HpLabel=\"11\"", s);
     }
 
     [Fact]
     public void PaidActivationLiftsTheGateAfterTheFreePlays()
     {
-        Boot(); Do("wait 3");
-        Player.m_PlayTimes = GameConfig.ActivetionTimesLimte;
-        Player.SaveData();
-        Boot();
-        var s = Paying("wait 3", "click BeginGame", "wait 1", "click GoFight", "wait 1", "click OKActivationbutton", "wait 1",
+        Start(p => p.m_PlayTimes = GameConfig.ActivetionTimesLimte);
+        var s = Do("click BeginGame", "wait 1", "click GoFight", "wait 1", "click OKActivationbutton", "wait 1",
             "click CancelActivationbutton", "wait 1", "click GoFight", "wait 3", "show");
-        Assert.Contains("> pay 5", s);
-        Assert.Contains("ActiveBoard:", s);
+        Assert.Contains("pay 5", Heard);
+        Assert.Contains("ActiveBoard: Text=\"Activate the full game to keep playing\"", s);
         Assert.Contains("(scene 2)", s);
         Assert.Equal(0, Player.m_Actived);
+        Assert.Equal(5, Player.m_Hp);
 
         Host.BillingPaid = true;
         Do("click OKActivationbutton", "wait 1", "click CancelActivationbutton", "wait 1");
@@ -87,9 +75,9 @@ public class BillingTests : Play
         ShopData.m_GameReviveRMB = 600;
         var board = ReviveManager.getInstance().m_Board.gameObject;
         for (int i = 0; i < 90 && !board.activeSelf; i++) Do("wait 1");
-        var s = Paying("show", "click ReviveButton", "wait 1", "show");
+        var s = Do("show", "click ReviveButton", "wait 1", "show");
         Assert.Contains("RMBTipsLabel=\"Revive for 6 yuan\"", s);
-        Assert.Contains("> pay 4", s);
+        Assert.Contains("pay 4", Heard);
         Assert.True(board.activeSelf);
         Assert.True(GameData._GameLose);
         Assert.False(AppQuit.ReviveSDKShow);

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Text;
-using UnityEngine;
 using Xunit;
 
 public class BoardTests : Play
@@ -72,30 +70,25 @@ public class BoardTests : Play
     [Fact]
     public void SettingsTogglesAreSavedAndHonouredAndFeedbackNeedsText()
     {
-        var heard = new List<string>();
-        Host.Recorded += heard.Add;
-        try
-        {
-            Boot();
-            var shown = Do("offline on", "wait 3", "click OKbuttonNetErrorWithLogin", "wait 1", "click SetGameButton", "wait 1", "show");
-            Assert.Contains("MusicButton: [MusicButton] On<mark>", shown);
-            heard.Clear();
-            shown = Do("click MusicButton", "wait 1", "click SoundButton", "wait 1", "click ShockButton", "wait 1", "show");
-            Assert.DoesNotContain("On<mark>", shown);
-            Assert.Equal(new[] { "sound S_Water" }, heard);
-            Assert.Equal(new[] { 1, 1, 1 }, new[] { Player.m_OpenMuisc, Player.m_OpenSound, Player.m_OpenShock });
+        Boot();
+        var shown = Do("offline on", "wait 3", "click OKbuttonNetErrorWithLogin", "wait 1", "click SetGameButton", "wait 1", "show");
+        Assert.Contains("MusicButton: [MusicButton] On<mark>", shown);
+        Assert.Contains("music u_bgm", Heard);
+        Heard.Clear();
+        shown = Do("click MusicButton", "wait 1", "click SoundButton", "wait 1", "click ShockButton", "wait 1", "show");
+        Assert.DoesNotContain("On<mark>", shown);
+        Assert.Equal(new[] { "sound S_Water" }, Heard);
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { Player.m_OpenMuisc, Player.m_OpenSound, Player.m_OpenShock });
 
-            Assert.Contains("[SendButton]", Do("click FeedButton", "wait 1", "click SendButton", "wait 1", "show"));
-            Assert.DoesNotContain("FeedBackBoard", Do("type FeedLabel Great game", "click SendButton", "wait 1", "show"));
+        Assert.Contains("[SendButton]", Do("click FeedButton", "wait 1", "click SendButton", "wait 1", "show"));
+        Assert.DoesNotContain("FeedBackBoard", Do("type FeedLabel Great game", "click SendButton", "wait 1", "show"));
 
-            Boot();
-            heard.Clear();
-            shown = Do("offline on", "wait 3", "click OKbuttonNetErrorWithLogin", "wait 1", "click BeginGame", "wait 1", "click GoFight", "wait 5",
-                "click BeginButton", "wait 30", "show");
-            Assert.Contains("ReviveBoard", shown);
-            Assert.Contains("shake Main Camera", heard);
-            Assert.DoesNotContain(heard, h => h.StartsWith("music") || h.StartsWith("sound") || h == "vibrate");
-        }
-        finally { Host.Recorded -= heard.Add; }
+        Boot();
+        Heard.Clear();
+        shown = Do("offline on", "wait 3", "click OKbuttonNetErrorWithLogin", "wait 1", "click BeginGame", "wait 1", "click GoFight", "wait 5",
+            "click BeginButton", "wait 30", "show");
+        Assert.Contains("ReviveBoard", shown);
+        Assert.Contains("shake Main Camera", Heard);
+        Assert.DoesNotContain(Heard, h => h.StartsWith("music") || h.StartsWith("sound") || h == "vibrate");
     }
 }

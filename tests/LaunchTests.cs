@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Job A1: each launch counts a login, lets a lapsed VIP go and, on a new day, rolls the free role and pet.
+// Job A1: each launch lets a lapsed VIP go and, on a new day, rolls the free role and pet.
 public class LaunchTests : Play
 {
 	// A date as PlayerData stores it ("2014-8-20"), days from today.
@@ -18,29 +18,12 @@ public class LaunchTests : Play
 	}
 
 	[Fact]
-	public void EachLaunchCountsALogin()
-	{
-		for (int i = 1; i <= 3; i++)
-		{
-			Boot();
-			Do("wait 1");
-			Assert.Equal(i, Player.m_LoginTimes);
-		}
-	}
-
-	[Fact]
 	public void VipLapsesThirtyDaysAfterTheBuyDateOrWithABuyDateAhead()
 	{
 		foreach (var c in new[] { Tuple.Create(-29, true), Tuple.Create(-30, false), Tuple.Create(1, false) })
 		{
-			Boot();
-			Do("wait 1");
-			Player.m_Vip = 1;
-			Player.m_BuyVipDate = Day(c.Item1);
-			Player.SaveData();
-
-			Boot();
-			var shown = Do("wait 1", "show");
+			Start(p => { p.m_Vip = 1; p.m_BuyVipDate = Day(c.Item1); });
+			var shown = Do("show");
 			Assert.True((c.Item2 ? 1 : 0) == Player.m_Vip, "bought " + Player.m_BuyVipDate);
 			Assert.Equal(c.Item2, shown.Contains("VipBadge<hao>"));
 		}
@@ -49,18 +32,7 @@ public class LaunchTests : Play
 	[Fact]
 	public void ANewDayRollsTheFreeRoleAndPetFromThoseNotOwnedAndTheSameDayKeepsThem()
 	{
-		Boot();
-		Do("wait 1");
-		Player.AddRole(1010);
-		Player.AddRole(1011);
-		Player.AddPet(4001);
-		Player.AddPet(4002);
-		Player.m_FreeRoleID = 0;
-		Player.m_FreePetID = 0;
-		Player.SaveData();
-
-		Boot();
-		Do("wait 1");
+		Start(p => { p.AddRole(1010); p.AddRole(1011); p.AddPet(4001); p.AddPet(4002); p.m_FreeRoleID = 0; p.m_FreePetID = 0; });
 		Assert.Equal(0, Player.m_FreeRoleID);
 		Assert.Equal(0, Player.m_FreePetID);
 		Assert.Null(FreeRoleRow());

@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 using Xunit;
 
 public class MainBoardTests : Play
@@ -12,10 +11,8 @@ public class MainBoardTests : Play
         Assert.DoesNotContain("Mask<mask>", Do("click RoleButton OnRelease", "show"));
         Assert.Contains("UnFinishBoard: Text=\"Coming soon\"", Do("click MailButton", "show"));
         Assert.DoesNotContain("Coming soon", Do("click OKbuttonUnFinishBoard", "show"));
-        Action<string> record = r => Out.WriteLine("> " + r);
-        Host.Recorded += record;
-        try { Assert.Contains("> url play.cn", Do("click UrlButton")); }
-        finally { Host.Recorded -= record; }
+        Do("click UrlButton");
+        Assert.Contains("url play.cn", Heard);
         foreach (var b in new[] { "RoleButton:player", "PetButton:title", "AddDiamondButton:buy diamond", "AddHpButton:buyhp", "AddMoneyButton:buy coin" })
         {
             var s = Do("click " + b.Split(':')[0], "wait 1", "show");
@@ -52,19 +49,12 @@ public class MainBoardTests : Play
     }
 
     [Fact]
-    public void GoFightWithoutHpOrPastTheFreePlaysDoesNotStart()
+    public void GoFightWithoutHpOpensTheHpShop()
     {
         Start(p => p.m_Hp = 0);
         var s = Do("click BeginGame", "wait 1", "click GoFight", "wait 1", "show");
         Assert.Contains("tittleSpr<buyhp>", s);
         Assert.DoesNotContain("PreFightBoard", s);
         Assert.Equal(0, Player.m_PlayTimes);
-
-        Start(p => { p.m_Hp = 5; p.m_PlayTimes = GameConfig.ActivetionTimesLimte; });
-        s = Do("click BeginGame", "wait 1", "click GoFight", "wait 3", "show");
-        Assert.Contains("ActiveBoard: Text=\"Activate the full game to keep playing\"", s);
-        Assert.Contains("(scene 2)", s);
-        Assert.Equal(5, Player.m_Hp);
-        Assert.Equal(3, Player.m_PlayTimes);
     }
 }

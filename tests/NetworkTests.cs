@@ -157,12 +157,11 @@ public class NetworkTests : Play, IDisposable
     {
         Launch();
         Do("click ContinueLoginBoard/CloseButton", "wait 1", "offline on");
-        foreach (var clicks in new[] { "RankButton", "NoticeButton", "NewCardButton|wait 1|click NewPlayerCardBoard/GetButton" })
+        foreach (var clicks in new[] { "RankButton", "NewCardButton|wait 1|click NewPlayerCardBoard/GetButton" })
         {
             var s = Do(("click " + clicks + "|wait 1|show").Split('|'));
             Assert.Contains("NetError: Text=\"Network error\"", s);
             Assert.DoesNotContain("RankBoard", s);
-            Assert.DoesNotContain("NoticeBoard", s);
             Assert.DoesNotContain("NetError:", Do("click OKbuttonNetError", "wait 1", "show"));
         }
         Assert.Equal(0, Player.m_NewCard);

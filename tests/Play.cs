@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -10,6 +11,10 @@ public abstract class Play : IDisposable
 {
     protected readonly string Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
     protected readonly StringWriter Out = new StringWriter();
+    // What the game asked of devices and services (sounds, music, pay, url ...).
+    protected readonly List<string> Heard = new List<string>();
+
+    protected Play() { Host.Recorded += Heard.Add; }
 
     protected void Boot() { ExampleGame.Boot(Prefs); }
 
@@ -30,5 +35,5 @@ public abstract class Play : IDisposable
 
     protected static PlayerData Player { get { return PlayerData.getInstance(); } }
 
-    public void Dispose() { if (File.Exists(Prefs)) File.Delete(Prefs); }
+    public void Dispose() { Host.Recorded -= Heard.Add; if (File.Exists(Prefs)) File.Delete(Prefs); }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -9,13 +8,8 @@ public class RunEndTests : Play
 	// Starts with saved progress, picks items on the pre-fight board (PreFightItemN) and starts the run.
 	string Run(Action<PlayerData> saved, params int[] items)
 	{
-		Boot();
-		Do("wait 3");
-		saved(Player);
-		Player.SaveData();
-		Player.SaveTask();
-		Boot();
-		Do("wait 3", "click BeginGame", "wait 1");
+		Start(saved);
+		Do("click BeginGame", "wait 1");
 		foreach (var i in items) Do("click PreFightItem" + i, "wait 1");
 		return Do("click GoFight", "wait 6", "click BeginButton", "wait 0.1", "show");
 	}
@@ -100,21 +94,14 @@ public class RunEndTests : Play
 	[Fact]
 	public void TooFewDiamondsAsksBillingAndDoesNotRevive()
 	{
-		var paid = new List<string>();
-		Action<string> rec = paid.Add;
-		Host.Recorded += rec;
-		try
-		{
-			Run(p => p.m_Diamonds = 19);
-			Die();
-			Do("click ReviveButton", "wait 1");
-			Assert.Contains("pay " + ShopData.m_DiamondShopList[1].m_PayIndex, paid);
-			Assert.True(ReviveUp);
-			Assert.True(GameData._GameLose);
-			Assert.Equal(19, Player.m_Diamonds);
-			Assert.Equal(3, Player.m_ReviveTimes);
-		}
-		finally { Host.Recorded -= rec; }
+		Run(p => p.m_Diamonds = 19);
+		Die();
+		Do("click ReviveButton", "wait 1");
+		Assert.Contains("pay " + ShopData.m_DiamondShopList[1].m_PayIndex, Heard);
+		Assert.True(ReviveUp);
+		Assert.True(GameData._GameLose);
+		Assert.Equal(19, Player.m_Diamonds);
+		Assert.Equal(3, Player.m_ReviveTimes);
 	}
 
 	[Fact]

@@ -80,14 +80,7 @@ public class RunTests : Play
     [Fact]
     public void StarsAndSugarScoreWithRoleAndPetBonuses()
     {
-        Boot();
-        Do("wait 3");
-        Player.m_HaveRoleList.Add(1011);
-        Player.m_CurrentSelectRoleID = 1011;
-        Player.m_HavePetList.Add(4001);
-        Player.m_CurrentSelectPetID = 4001;
-        Player.SaveData();
-        Boot();
+        Start(p => { p.m_HaveRoleList.Add(1011); p.m_CurrentSelectRoleID = 1011; p.m_HavePetList.Add(4001); p.m_CurrentSelectPetID = 4001; });
         StartBare();
         int m = Mark;
         Put("Goodie2101");
