@@ -7,11 +7,10 @@ namespace UnityEngine
     public class AndroidJavaObject : System.IDisposable
     {
         internal static readonly System.Collections.Generic.List<string> answers = new System.Collections.Generic.List<string>();
-        public AndroidJavaObject(string className, params object[] args) { }
         public void CallStatic(string methodName, params object[] args)
         {
-            Host.Record(methodName.ToLowerInvariant() + (args.Length > 0 ? " " + string.Join(" ", args) : ""));
-            if (methodName == "Pay") answers.Add(args[0] + (Host.BillingPaid ? ",1" : ",0"));
+            Host.Record(methodName.ToLowerInvariant() + " " + string.Join(" ", args));
+            answers.Add(args[0] + (Host.BillingPaid ? ",1" : ",0"));
         }
         internal static void Answer()
         {
@@ -26,6 +25,6 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className) { }
+        public AndroidJavaClass(string className) { }
     }
 }

@@ -27,29 +27,19 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying { get { return states.Exists(s => s.playing); } }
-        public bool IsPlaying(string name) { var s = states.Find(x => x.name == name); return s != null && s.playing; }
-
-        public bool Play()
-        {
-            var s = states.Find(x => x.registered);
-            return s != null && Play(s.name);
-        }
-        public bool Play(string animation)
+        public void Play(string animation)
         {
             var s = states.Find(x => x.name == animation && x.registered);
-            if (s == null) return false;
+            if (s == null) return;
             foreach (var o in states) if (o != s) { o.playing = false; o.time = 0; }
             if (!s.playing) { s.playing = true; s.time = 0; }
-            return true;
         }
-        public void Stop() { foreach (var s in states) { s.playing = false; s.time = 0; } }
-        public void Stop(string name) { var s = states.Find(x => x.name == name); if (s != null) { s.playing = false; s.time = 0; } }
 
         internal void Step(float dt)
         {
             bool live = Live;
-            if (live && !wasLive && playAutomatically) Play();
+            var first = states.Find(x => x.registered);
+            if (live && !wasLive && playAutomatically && first != null) Play(first.name);
             wasLive = live;
             if (!live) return;
             foreach (var s in states.ToArray())
@@ -58,7 +48,7 @@ namespace UnityEngine
                 s.time += dt * s.speed;
                 if (s.time < s.length) continue;
                 s.playing = false; s.time = 0;
-                if (s.endMessage != null) go.SendMessage(s.endMessage, null, SendMessageOptions.DontRequireReceiver, false);
+                if (s.endMessage != null) go.SendMessage(s.endMessage, null, SendMessageOptions.DontRequireReceiver);
             }
         }
 
@@ -71,12 +61,10 @@ namespace UnityEngine
 
     public sealed class AnimationState
     {
-        public string name { get; internal set; }
         public float speed { get; set; } = 1f;
-        public float time { get; set; }
-        public float length { get; set; }
+        internal float time, length;
         internal bool playing, registered;
-        internal string endMessage;
+        internal string name, endMessage;
         internal object MemberwiseCopy() { return MemberwiseClone(); }
     }
 }

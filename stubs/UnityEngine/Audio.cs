@@ -8,18 +8,9 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public float volume { get; set; } = 1f;
-        public bool isPlaying { get; private set; }
 
-        public void Play()
-        {
-            if (clip == null) return;
-            isPlaying = true;
-            if (!mute) Host.Record((loop ? "music " : "sound ") + clip.name);
-        }
-        public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { if (clip != null && !mute) Host.Record("sound " + clip.name); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
+        public void Play() { if (clip != null) Host.Record((loop ? "music " : "sound ") + clip.name); }
+        public void Stop() { }
+        public void PlayOneShot(AudioClip clip) { if (clip != null) Host.Record("sound " + clip.name); }
     }
 }

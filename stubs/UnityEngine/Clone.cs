@@ -12,8 +12,7 @@ namespace UnityEngine
         internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
         {
             if (Object.Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            var src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null) { var o = original.Copy(); o._name = original._name + "(Clone)"; return o; }
+            var src = original as GameObject ?? ((Component)original).go;
             var map = new Dictionary<Object, Object>();
             var root = CloneTree(src, null, map);
             foreach (var kv in map)

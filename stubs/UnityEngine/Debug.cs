@@ -6,9 +6,6 @@ namespace UnityEngine
     {
         static readonly bool on = System.Environment.GetEnvironmentVariable("UNITY_DEBUG") == "1";
         public static void Log(object message) { if (on) System.Console.Error.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
-        public static void LogException(System.Exception exception) { Log(exception); }
     }
 }

@@ -41,22 +41,20 @@ public abstract class EZAnimation
 	Interpolator interp;
 	float duration, delay, elapsed;
 	bool started;
-	CompletionDelegate startDel, del;
+	CompletionDelegate del;
 
 	protected abstract Vector3 Get(Transform t);
 	protected abstract void Set(Transform t, Vector3 v);
 
-	protected EZAnimation Begin(GameObject sub, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
+	protected void Begin(GameObject sub, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate del)
 	{
 		subject = sub;
 		this.dest = dest;
 		this.interp = interp;
 		duration = dur;
 		this.delay = delay;
-		this.startDel = startDel;
 		this.del = del;
 		EZAnimator.Add(this);
-		return this;
 	}
 
 	internal bool SameAs(EZAnimation other) { return GetType() == other.GetType() && subject == other.subject; }
@@ -70,7 +68,6 @@ public abstract class EZAnimation
 		{
 			started = true;
 			start = Get(subject.transform);
-			if (startDel != null) startDel(this);
 		}
 		float t = elapsed - delay;
 		if (t < duration - 0.0001f)
@@ -87,9 +84,9 @@ public abstract class EZAnimation
 
 public class AnimateScale : EZAnimation
 {
-	public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay = 0, CompletionDelegate startDel = null, CompletionDelegate del = null)
+	public static void Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay = 0, CompletionDelegate startDel = null, CompletionDelegate del = null)
 	{
-		return (AnimateScale)new AnimateScale().Begin(sub, dest, interp, dur, delay, startDel, del);
+		new AnimateScale().Begin(sub, dest, interp, dur, delay, del);
 	}
 	protected override Vector3 Get(Transform t) { return t.localScale; }
 	protected override void Set(Transform t, Vector3 v) { t.localScale = v; }
@@ -97,9 +94,9 @@ public class AnimateScale : EZAnimation
 
 public class AnimatePosition : EZAnimation
 {
-	public static AnimatePosition Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay = 0, CompletionDelegate startDel = null, CompletionDelegate del = null)
+	public static void Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay = 0, CompletionDelegate startDel = null, CompletionDelegate del = null)
 	{
-		return (AnimatePosition)new AnimatePosition().Begin(sub, dest, interp, dur, delay, startDel, del);
+		new AnimatePosition().Begin(sub, dest, interp, dur, delay, del);
 	}
 	protected override Vector3 Get(Transform t) { return t.localPosition; }
 	protected override void Set(Transform t, Vector3 v) { t.localPosition = v; }
@@ -107,9 +104,9 @@ public class AnimatePosition : EZAnimation
 
 public class AnimateRotation : EZAnimation
 {
-	public static AnimateRotation Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay = 0, CompletionDelegate startDel = null, CompletionDelegate del = null)
+	public static void Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay = 0, CompletionDelegate startDel = null, CompletionDelegate del = null)
 	{
-		return (AnimateRotation)new AnimateRotation().Begin(sub, dest, interp, dur, delay, startDel, del);
+		new AnimateRotation().Begin(sub, dest, interp, dur, delay, del);
 	}
 	protected override Vector3 Get(Transform t) { return t.localRotation.eulerAngles; }
 	protected override void Set(Transform t, Vector3 v) { t.localRotation = Quaternion.Euler(v); }

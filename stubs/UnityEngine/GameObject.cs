@@ -13,7 +13,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             _name = name;
@@ -59,39 +58,35 @@ namespace UnityEngine
             return null;
         }
         public T[] GetComponents<T>() where T : Component { return comps.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
+        public T[] GetComponentsInChildren<T>() where T : Component
         {
             var l = new List<T>();
-            Collect(l, includeInactive);
+            Collect(l);
             return l.ToArray();
         }
-        void Collect<T>(List<T> l, bool all) where T : Component
+        void Collect<T>(List<T> l) where T : Component
         {
             foreach (var c in comps) if (c is T) l.Add((T)c);
-            foreach (var t in _transform.children) if (all || t.go._active) t.go.Collect(l, all);
+            foreach (var t in _transform.children) if (t.go._active) t.go.Collect(l);
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver, false); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, options, true); }
-        internal void SendMessage(string methodName, object value, SendMessageOptions options, bool withArg)
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             if (!activeInHierarchy) return;
             bool any = false;
             foreach (var c in comps.ToArray())
-                if (c is MonoBehaviour && !c.destroyed) any |= PlayerLoop.Send(c, methodName, value, withArg);
+                if (c is MonoBehaviour && !c.destroyed) any |= PlayerLoop.Send(c, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + _name);
         }
 
         public static GameObject Find(string name)
         {
-            bool rootOnly = name.StartsWith("/");
-            var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+            var parts = name.Split(new[] { '/' }, 2);
             foreach (var g in PlayerLoop.objects)
             {
-                if (g.destroyed || g._name != parts[0] || (rootOnly && g._transform._parent != null)) continue;
-                var t = parts.Length > 1 ? g._transform.Find(parts[1]) : g._transform;
+                if (g.destroyed || g._name != parts[0]) continue;
+                var t = parts.Length > 1 ? g._transform.FindChild(parts[1]) : g._transform;
                 if (t != null && t.go.activeInHierarchy) return t.go;
             }
             return null;

@@ -35,9 +35,9 @@ namespace UnityEngine
         public static void Run(float seconds) { Step((int)Math.Ceiling(seconds / 0.02f - 1e-4)); }
 
         public static void PressKey(KeyCode key) { Input.pending.Add(key); }
-        public static void ClickGui(float x, float y) { GUI.pendingClick = new Vector2(x, y); }
-        public static void ApplicationPause(bool paused) { PlayerLoop.Each("OnApplicationPause", paused, true); }
-        public static void ApplicationFocus(bool focus) { PlayerLoop.Each("OnApplicationFocus", focus, true); }
+        public static void ClickGui(float x, float y) { GUI.pendingClick = new Vector3(x, y, 0); }
+        public static void ApplicationPause(bool paused) { PlayerLoop.Each("OnApplicationPause", paused); }
+        public static void ApplicationFocus(bool focus) { PlayerLoop.Each("OnApplicationFocus", focus); }
 
         public static void Record(string what) { var r = Recorded; if (r != null) r(what); }
 

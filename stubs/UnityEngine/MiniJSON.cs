@@ -104,8 +104,7 @@ namespace MiniJSON
 		static void Write(object v, StringBuilder sb)
 		{
 			if (v == null) sb.Append("null");
-			else if (v is string || v is char) Quote(v.ToString(), sb);
-			else if (v is bool) sb.Append((bool)v ? "true" : "false");
+			else if (v is string) Quote((string)v, sb);
 			else if (v is IDictionary)
 			{
 				sb.Append('{');
@@ -132,11 +131,7 @@ namespace MiniJSON
 				}
 				sb.Append(']');
 			}
-			else if (v is float) sb.Append(((float)v).ToString("R", CultureInfo.InvariantCulture));
-			else if (v is double || v is decimal) sb.Append(System.Convert.ToDouble(v).ToString("R", CultureInfo.InvariantCulture));
-			else if (v is int || v is long || v is short || v is byte || v is uint || v is ulong || v is ushort || v is sbyte)
-				sb.Append(System.Convert.ToString(v, CultureInfo.InvariantCulture));
-			else Quote(v.ToString(), sb);
+			else sb.Append(System.Convert.ToString(v, CultureInfo.InvariantCulture));
 		}
 
 		static void Quote(string s, StringBuilder sb)
@@ -148,11 +143,6 @@ namespace MiniJSON
 				{
 					case '"': sb.Append("\\\""); break;
 					case '\\': sb.Append("\\\\"); break;
-					case '\b': sb.Append("\\b"); break;
-					case '\f': sb.Append("\\f"); break;
-					case '\n': sb.Append("\\n"); break;
-					case '\r': sb.Append("\\r"); break;
-					case '\t': sb.Append("\\t"); break;
 					default:
 						if (c < 32 || c > 126) sb.Append("\\u").Append(((int)c).ToString("x4"));
 						else sb.Append(c);

@@ -13,29 +13,21 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string methodName)
         {
-            for (var t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                var m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new System.Type[0], null);
-                if (m != null) return StartCoroutine((IEnumerator)m.Invoke(this, null));
-            }
-            Debug.LogError("Coroutine " + methodName + " not found on " + name);
-            return null;
+            var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+            return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal object wait;
         internal float until;
         internal int frame;
-        internal bool done;
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }

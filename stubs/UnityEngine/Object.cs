@@ -9,24 +9,15 @@ namespace UnityEngine
         internal string _name = "";
         internal bool destroyed, destroyPending;
 
-        public string name
-        {
-            get { var c = this as Component; return c != null && c.go != null ? c.go._name : _name; }
-            set { var c = this as Component; if (c != null && c.go != null) c.go._name = value; else _name = value; }
-        }
+        public string name { get { var c = this as Component; return c != null ? c.go._name : _name; } }
 
         internal static bool Dead(Object o) { return (object)o == null || o.destroyed; }
         public static bool operator ==(Object a, Object b) { bool x = Dead(a), y = Dead(b); return x || y ? x && y : (object)a == (object)b; }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !Dead(o); }
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        public static void Destroy(Object obj) { PlayerLoop.Destroy(obj, 0); }
-        public static void Destroy(Object obj, float t) { PlayerLoop.Destroy(obj, t); }
+        public static void Destroy(Object obj) { PlayerLoop.Destroy(obj); }
 
         public static Object Instantiate(Object original) { return Clone.Instantiate(original, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone.Instantiate(original, position, rotation); }
-
-        internal Object Copy() { var o = (Object)MemberwiseClone(); o.id = ++lastId; return o; }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1f;
     }
 
     public class PhysicMaterial : Object
@@ -24,28 +23,18 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
         public PhysicMaterial material { get { return _material ?? (_material = new PhysicMaterial()); } set { _material = value; } }
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public Rigidbody attachedRigidbody
-        {
-            get
-            {
-                for (var t = transform; t != null; t = t.parent) { var r = t.go.GetComponent<Rigidbody>(); if (r != null) return r; }
-                return null;
-            }
-        }
-        internal override void AfterClone() { if (_material != null) _material = (PhysicMaterial)_material.Copy(); }
+        internal override void AfterClone() { if (_material != null) _material = new PhysicMaterial { bounciness = _material.bounciness }; }
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
         public override Bounds bounds
         {
             get
             {
                 var s = transform.lossyScale;
-                var sz = Vector3.Scale(new Vector3(System.Math.Abs(s.x), System.Math.Abs(s.y), System.Math.Abs(s.z)), size);
-                return new Bounds(transform.position + Vector3.Scale(s, center), sz);
+                return new Bounds(transform.position, Vector3.Scale(new Vector3(System.Math.Abs(s.x), System.Math.Abs(s.y), System.Math.Abs(s.z)), size));
             }
         }
     }
@@ -54,16 +43,13 @@ namespace UnityEngine
     {
         public Vector3 center, size;
         public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-        public Vector3 extents { get { return size * 0.5f; } }
-        public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
+        public Vector3 min { get { return center - size * 0.5f; } }
+        public Vector3 max { get { return center + size * 0.5f; } }
     }
 
     public class Collision
     {
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Collider collider { get; internal set; }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+        public GameObject gameObject { get; internal set; }
     }
 
     public static class Physics
@@ -88,7 +74,7 @@ namespace UnityEngine
                 if (col != null && !col.destroyed && col.enabled && col.go.activeInHierarchy) cols.Add(col);
             }
             var bs = cols.ConvertAll(c => c.bounds);
-            var rbs = cols.ConvertAll(c => c.attachedRigidbody);
+            var rbs = cols.ConvertAll(c => c.go.rigidbody);
             var now = new HashSet<long>();
             var events = new List<KeyValuePair<Collider, Collider>>();
             for (int i = 0; i < cols.Count; i++)
@@ -96,7 +82,7 @@ namespace UnityEngine
                 {
                     Collider a = cols[i], b = cols[j];
                     Rigidbody ra = rbs[i], rb = rbs[j];
-                    if (a.go == b.go || (ra != null && ra == rb) || !Overlap(bs[i], bs[j])) continue;
+                    if (a.go == b.go || !Overlap(bs[i], bs[j])) continue;
                     long key = a.id < b.id ? (long)a.id << 32 | (uint)b.id : (long)b.id << 32 | (uint)a.id;
                     now.Add(key);
                     if (!a.isTrigger && !b.isTrigger)
@@ -118,8 +104,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    a.go.SendMessage("OnCollisionEnter", new Collision { collider = b }, SendMessageOptions.DontRequireReceiver);
-                    b.go.SendMessage("OnCollisionEnter", new Collision { collider = a }, SendMessageOptions.DontRequireReceiver);
+                    a.go.SendMessage("OnCollisionEnter", new Collision { gameObject = b.go }, SendMessageOptions.DontRequireReceiver);
+                    b.go.SendMessage("OnCollisionEnter", new Collision { gameObject = a.go }, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }

@@ -18,7 +18,6 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         internal static readonly List<GameObject> assetObjects = new List<GameObject>();
         static readonly List<Object> pendingDestroy = new List<Object>();
-        static readonly List<KeyValuePair<Object, float>> delayedDestroy = new List<KeyValuePair<Object, float>>();
         static readonly List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>> invokes = new List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<Type, Dictionary<string, MethodInfo[]>> methods = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();
@@ -34,9 +33,9 @@ namespace UnityEngine
         internal static void Reset()
         {
             ClearScene();
-            foreach (var g in assetObjects) Kill(g, false);
+            foreach (var g in assetObjects) Kill(g);
             assetObjects.Clear(); assets.Clear(); scenes.Clear(); prefabs.Clear();
-            pendingDestroy.Clear(); delayedDestroy.Clear();
+            pendingDestroy.Clear();
             pendingLevel = -1; async = null; mode = Play;
             Application.loadedLevel = -1; Application.loadedLevelName = "";
         }
@@ -58,17 +57,16 @@ namespace UnityEngine
             return ms;
         }
 
-        // Calls the method `name` of c (one parameter taking value when withArg, else or failing that none).
-        internal static bool Send(Component c, string name, object value, bool withArg)
+        // Calls the method `name` of c (one parameter taking value, or failing that none).
+        internal static bool Send(Component c, string name, object value)
         {
             var ms = Methods(c.GetType(), name);
-            if (withArg)
-                foreach (var m in ms)
-                {
-                    var ps = m.GetParameters();
-                    if (ps.Length == 1 && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value)))
-                    { Call(c, m, new[] { value }); return true; }
-                }
+            foreach (var m in ms)
+            {
+                var ps = m.GetParameters();
+                if (ps.Length == 1 && ps[0].ParameterType.IsInstanceOfType(value))
+                { Call(c, m, new[] { value }); return true; }
+            }
             foreach (var m in ms)
                 if (m.GetParameters().Length == 0) { Call(c, m, null); return true; }
             return false;
@@ -76,11 +74,7 @@ namespace UnityEngine
 
         static void Call(Component c, MethodInfo m, object[] args)
         {
-            try
-            {
-                var r = m.Invoke(c, args) as IEnumerator;
-                if (r != null && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, r);
-            }
+            try { m.Invoke(c, args); }
             catch (TargetInvocationException e) { Report(c, m.Name, e.InnerException); }
         }
 
@@ -92,7 +86,7 @@ namespace UnityEngine
         internal static void Awake(MonoBehaviour b)
         {
             b.awoken = true;
-            Send(b, "Awake", null, false);
+            Send(b, "Awake", null);
         }
 
         internal static void AwakeTree(GameObject g)
@@ -117,23 +111,23 @@ namespace UnityEngine
             foreach (var c in all)
             {
                 var b = c as MonoBehaviour;
-                if (b != null && b.awoken && !b.started && b.Live) { b.started = true; Send(b, "Start", null, false); }
+                if (b != null && b.awoken && !b.started && b.Live) { b.started = true; Send(b, "Start", null); }
             }
         }
 
-        internal static void Each(string message, object value = null, bool withArg = false)
+        internal static void Each(string message, object value = null)
         {
             foreach (var c in comps.ToArray())
             {
                 var b = c as MonoBehaviour;
-                if (b != null && b.started && b.Live) Send(b, message, value, withArg);
+                if (b != null && b.started && b.Live) Send(b, message, value);
             }
         }
 
         // ---- scenes ----
         static void ClearScene()
         {
-            foreach (var g in objects.ToArray()) Kill(g, true);
+            foreach (var g in objects.ToArray()) Kill(g);
             objects.Clear(); comps.Clear(); invokes.Clear(); coroutines.Clear();
         }
 
@@ -166,19 +160,16 @@ namespace UnityEngine
         }
 
         // ---- destroy ----
-        internal static void Destroy(Object o, float t)
+        internal static void Destroy(Object o)
         {
             if (Object.Dead(o)) return;
             if (o is Transform || (o is GameObject && ((GameObject)o).asset) || (o is Component && ((Component)o).go.asset))
             { Debug.LogError("Cannot destroy " + o.name); return; }
-            if (t > 0) { delayedDestroy.Add(new KeyValuePair<Object, float>(o, Time.time + t)); return; }
             if (!o.destroyPending) { o.destroyPending = true; pendingDestroy.Add(o); }
         }
 
         static void ApplyDestroys()
         {
-            for (int i = delayedDestroy.Count - 1; i >= 0; i--)
-                if (Time.Reached(delayedDestroy[i].Value)) { Destroy(delayedDestroy[i].Key, 0); delayedDestroy.RemoveAt(i); }
             while (pendingDestroy.Count > 0)
             {
                 var o = pendingDestroy[0];
@@ -188,32 +179,24 @@ namespace UnityEngine
                 if (g != null)
                 {
                     if (g.transform._parent != null) g.transform._parent.children.Remove(g.transform);
-                    Kill(g, true);
+                    Kill(g);
                 }
                 else
                 {
                     var c = (Component)o;
                     c.go.comps.Remove(c);
-                    KillComponent(c, true);
+                    c.destroyed = true;
                 }
             }
             objects.RemoveAll(g => g.destroyed);
             comps.RemoveAll(c => c.destroyed);
         }
 
-        static void Kill(GameObject g, bool notify)
+        static void Kill(GameObject g)
         {
-            if (g.destroyed) return;
-            foreach (var c in g.comps.ToArray()) KillComponent(c, notify);
+            foreach (var c in g.comps) c.destroyed = true;
             g.destroyed = true;
-            foreach (var t in g.transform.children.ToArray()) Kill(t.go, notify);
-        }
-
-        static void KillComponent(Component c, bool notify)
-        {
-            var b = c as MonoBehaviour;
-            if (notify && b != null && b.awoken && !b.destroyed) Send(b, "OnDestroy", null, false);
-            c.destroyed = true;
+            foreach (var t in g.transform.children) Kill(t.go);
         }
 
         // ---- invoke and coroutines ----
@@ -230,7 +213,7 @@ namespace UnityEngine
             var due = invokes.FindAll(x => Time.Reached(x.Value.Value));
             invokes.RemoveAll(x => Time.Reached(x.Value.Value));
             foreach (var x in due)
-                if (!x.Key.destroyed && !Send(x.Key, x.Value.Key, null, false))
+                if (!x.Key.destroyed && !Send(x.Key, x.Value.Key, null))
                     Debug.LogError("Trying to Invoke method: " + x.Key.GetType().Name + "." + x.Value.Key + " couldn't be called.");
         }
 
@@ -247,7 +230,7 @@ namespace UnityEngine
             bool more;
             try { more = co.routine.MoveNext(); }
             catch (Exception e) { Report(co.owner, "coroutine", e); more = false; }
-            if (!more) { co.done = true; return false; }
+            if (!more) return false;
             co.wait = co.routine.Current;
             co.frame = Time.frameCount;
             var w = co.wait as WaitForSeconds;
@@ -259,12 +242,10 @@ namespace UnityEngine
         {
             foreach (var co in coroutines.ToArray())
             {
-                if (co.owner.destroyed || !co.owner.go.activeInHierarchy) { co.done = true; coroutines.Remove(co); continue; }
+                if (co.owner.destroyed || !co.owner.go.activeInHierarchy) { coroutines.Remove(co); continue; }
                 var w = co.wait;
                 bool ready = w is WaitForSeconds ? Time.Reached(co.until)
                     : w is AsyncOperation ? ((AsyncOperation)w).isDone
-                    : w is Coroutine ? ((Coroutine)w).done
-                    : w is WWW ? ((WWW)w).isDone
                     : co.frame < Time.frameCount;
                 if (ready && !Advance(co)) coroutines.Remove(co);
             }
@@ -287,7 +268,6 @@ namespace UnityEngine
             Physics.Step();
             Prepare();
             Each("Update");
-            Each("LateUpdate");
             RunInvokes();
             RunCoroutines();
             foreach (var c in comps.ToArray()) if (c is Animation) ((Animation)c).Step(Time.deltaTime);

@@ -9,15 +9,14 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        static string path;
+        internal static string path;
         static readonly Dictionary<string, KeyValuePair<char, string>> prefs = new Dictionary<string, KeyValuePair<char, string>>();
-        internal static string Path { get { return path; } }
 
         internal static void Open(string file)
         {
             path = file;
             prefs.Clear();
-            if (file == null || !File.Exists(file)) return;
+            if (!File.Exists(file)) return;
             foreach (var line in File.ReadAllLines(file))
             {
                 var f = line.Split('\t');
@@ -25,15 +24,13 @@ namespace UnityEngine
             }
         }
 
-        public static void Save()
+        static void Set(string key, char type, string value)
         {
-            if (path == null) return;
+            prefs[key] = new KeyValuePair<char, string>(type, value);
             var sb = new StringBuilder();
             foreach (var kv in prefs) sb.Append(Escape(kv.Key)).Append('\t').Append(kv.Value.Key).Append('\t').Append(Escape(kv.Value.Value)).Append('\n');
             File.WriteAllText(path, sb.ToString());
         }
-
-        static void Set(string key, char type, string value) { prefs[key] = new KeyValuePair<char, string>(type, value); Save(); }
         static string Get(string key, char type)
         {
             KeyValuePair<char, string> v;
@@ -41,14 +38,9 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, 's', value ?? ""); }
         public static int GetInt(string key, int defaultValue = 0) { var v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
-        public static float GetFloat(string key, float defaultValue = 0) { var v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
-        public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { prefs.Remove(key); Save(); }
-        public static void DeleteAll() { prefs.Clear(); Save(); }
 
         static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
         static string Unescape(string s)

@@ -27,7 +27,7 @@ namespace UnityEngine
             get { return _parent == null ? lr : _parent.rotation * lr; }
             set { lr = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 eulerAngles { set { rotation = Quaternion.Euler(value); } }
 
         public Transform parent
         {
@@ -48,8 +48,7 @@ namespace UnityEngine
 
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public Transform FindChild(string name) { return Find(name); }
-        public Transform Find(string name)
+        public Transform FindChild(string name)
         {
             var t = this;
             foreach (var part in name.Split('/'))

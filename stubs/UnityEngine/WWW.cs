@@ -1,6 +1,6 @@
 // Stand-in of the Unity 4 engine for this project: WWW does real HTTP in the background (POST of a url-encoded
-// form when fields were added, else GET; file:// URLs read the file). Frames run faster than real time, so isDone
-// waits for an answer up to 2 s of real time after the request started.
+// form when fields were added, else GET). Frames run faster than real time, so isDone waits for an answer up to
+// 2 s of real time after the request started.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         volatile bool done;
@@ -19,17 +19,14 @@ namespace UnityEngine
         public WWW(string url) : this(url, null) { }
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             task = Task.Run(async () =>
             {
                 try
                 {
-                    if (url.StartsWith("file://")) { bytes = System.IO.File.ReadAllBytes(new Uri(url).LocalPath); _text = System.Text.Encoding.UTF8.GetString(bytes); return; }
                     using (var resp = form == null || form.fields.Count == 0 ? await client.GetAsync(url)
                         : await client.PostAsync(url, new FormUrlEncodedContent(form.fields)))
                     {
-                        bytes = await resp.Content.ReadAsByteArrayAsync();
-                        _text = System.Text.Encoding.UTF8.GetString(bytes);
+                        _text = System.Text.Encoding.UTF8.GetString(await resp.Content.ReadAsByteArrayAsync());
                         if (!resp.IsSuccessStatusCode) _error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
                     }
                 }
@@ -38,19 +35,14 @@ namespace UnityEngine
             });
         }
 
-        public string url { get; private set; }
         public bool isDone { get { if (!done) task.Wait(Math.Max(0, (int)(answerBy - DateTime.UtcNow).TotalMilliseconds)); return done; } }
-        public float progress { get { return done ? 1f : 0f; } }
         public string error { get { return done ? _error : null; } }
         public string text { get { return done ? _text : ""; } }
-        public byte[] bytes { get; private set; }
-        public void Dispose() { }
     }
 
     public sealed class WWWForm
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
     }
 }
