@@ -394,7 +394,7 @@ static class Scenes
 		var flyButton = B.Add<FlyButton>(null, "FlyButton");
 		B.Sprite(flyButton.gameObject, "Icon", "fly");
 		B.Fill(flyButton);
-		Track();
+		B.Add<LoadMapData>(null, "LoadMapData");
 	}
 
 	static SignBoard Sign(GameObject parent, string name)
@@ -403,30 +403,6 @@ static class Scenes
 		B.Anim(s.gameObject, "milestone").AddClip("milestone2", 0.5f);
 		s.m_SprList = new List<tk2dSprite> { B.Add<tk2dSprite>(s.gameObject, "Board") };
 		return B.Fill(s);
-	}
-
-	// As a level scene places them: goodies (mostly stars) and enemies along the track ahead of the player.
-	static void Track()
-	{
-		var stars = new List<XmlNode>();
-		var powers = new List<XmlNode>();
-		foreach (XmlNode n in B.Config("GlobalConfigurations", "Goodie"))
-		{
-			var f = B.Attr(n, "Feature");
-			(f == "Star" || f == "Sugar" ? stars : powers).Add(n);
-		}
-		var enemies = new List<XmlNode>();
-		foreach (XmlNode n in B.Config("GlobalConfigurations", "Enemy")) enemies.Add(n);
-		for (int i = 0; i < 40; i++)
-		{
-			XmlNode n; bool enemy = false;
-			if (i % 4 == 3 && enemies.Count > 0) { n = enemies[i / 4 % enemies.Count]; enemy = true; }
-			else if (i % 8 == 5 && powers.Count > 0) n = powers[i / 8 % powers.Count];
-			else if (stars.Count > 0) n = stars[i % stars.Count];
-			else continue;
-			var g = Prefabs.Sprite(n, enemy);
-			g.transform.position = new Vector3(8 + i * 4.8f, (i * 37 % 9 - 4) * 0.6f, 0);
-		}
 	}
 
 	// The map-authoring scene: a ruler sweeping right records the sprites placed in it.

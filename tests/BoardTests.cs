@@ -1,4 +1,5 @@
 using System.Text;
+using UnityEngine;
 using Xunit;
 
 public class BoardTests : Play
@@ -86,7 +87,9 @@ public class BoardTests : Play
         Boot();
         Heard.Clear();
         shown = Do("offline on", "wait 3", "click OKbuttonNetErrorWithLogin", "wait 1", "click BeginGame", "wait 1", "click GoFight", "wait 5",
-            "click BeginButton", "wait 30", "show");
+            "click BeginButton", "wait 1");
+        Object.Instantiate(Resources.Load("Prefabs/Enemys/Enemy2001"), GameObject.FindGameObjectWithTag("Player").transform.position, Quaternion.identity);
+        shown = Do("wait 3", "show");
         Assert.Contains("ReviveBoard", shown);
         Assert.Contains("shake Main Camera", Heard);
         Assert.DoesNotContain(Heard, h => h.StartsWith("music") || h.StartsWith("sound") || h == "vibrate");

@@ -9,6 +9,7 @@ public class MapCreatorTests : Play
     public void TheSweepWritesANodeForEverySpriteOfTheAuthoringScene()
     {
         var file = Application.streamingAssetsPath + "/MapData_01_01.xml";
+        var shipped = File.ReadAllText(file);
         File.Delete(file);
         try
         {
@@ -23,7 +24,7 @@ public class MapCreatorTests : Play
             Assert.Equal("ID=1 Goodie 2101 3 0", Node(nodes[0]));
             Assert.Equal("ID=6 Enemy 2002 23 1", Node(nodes[5]));
         }
-        finally { File.Delete(file); }
+        finally { File.WriteAllText(file, shipped); }
     }
 
     static string Node(XmlNode n)

@@ -33,6 +33,12 @@ public abstract class Play : IDisposable
         return Out.ToString();
     }
 
+    // Removes the level's maps from the run, so that only what a test places reaches the player.
+    protected static void ClearMaps()
+    {
+        foreach (var g in Host.SceneObjects) if (g.GetComponent<GameSprite>() != null || g.GetComponent<LoadMapData>() != null) UnityEngine.Object.Destroy(g);
+    }
+
     protected static PlayerData Player { get { return PlayerData.getInstance(); } }
 
     public void Dispose() { Host.Recorded -= Heard.Add; if (File.Exists(Prefs)) File.Delete(Prefs); }

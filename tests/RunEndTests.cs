@@ -123,6 +123,7 @@ public class RunEndTests : Play
 	{
 		var s = Run(p => { p.m_Money = 1000; p.m_Diamonds = 10; p.m_HighestScores = 99999; p.m_GrowTaskIndex = 1; }, 3, 4);
 		Assert.Contains("UsedItemIcon<item_5103>", s);
+		ClearMaps();
 		Assert.True(GameData._BeginRunning);
 		Until(() => !GameData._BeginRunning, "the starting sprint never ended");
 		Assert.True(GameData._OnceDistance > 300);

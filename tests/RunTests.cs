@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Xml;
 using UnityEngine;
 using Xunit;
 
@@ -6,12 +8,12 @@ public class RunTests : Play
     // From the menu through the pre-fight board and the intro to the begin button.
     string ToBeginButton() { return Do("wait 3", "click BeginGame", "wait 1", "click GoFight", "wait 6", "show"); }
 
-    // Starts the run and clears the track, so that only what a test places reaches the player.
+    // Starts the run with the level's maps cleared.
     void StartBare()
     {
         ToBeginButton();
         Do("click BeginButton", "wait 1");
-        foreach (var g in Host.SceneObjects) if (g.GetComponent<GameSprite>() != null) Object.Destroy(g);
+        ClearMaps();
         Do("wait 0.1");
     }
 
@@ -43,6 +45,33 @@ public class RunTests : Play
         Assert.Contains("DistanceLabel=\"" + d + "\"", s);
         Do("wait 1");
         Assert.True(GameData._OnceDistance > d + 10);
+    }
+
+    [Fact]
+    public void MapsOfTheLevelWavesArePlacedOnceTheRunBegins()
+    {
+        Boot();
+        ToBeginButton();
+        Assert.Contains("ahead: 0 goodies, 0 enemies", Do("wait 30", "show"));
+        Assert.False(PlayerBase.F_Die);
+        Do("click BeginButton", "wait 0.02");
+        var doc = new XmlDocument();
+        doc.Load(Application.streamingAssetsPath + "/MapData_01_01.xml");
+        var nodes = doc.SelectNodes("Configurations/MapNodes/MapNode");
+        var sprites = Host.SceneObjects.Where(g => g.GetComponent<GameSprite>() != null).ToList();
+        float start = sprites.Min(g => g.transform.position.x);
+        var placed = sprites.Select(g => g.GetComponent<GameSprite>().ID + " " + System.Math.Round(g.transform.position.x - start) + " " + System.Math.Round(g.transform.position.y)).ToList();
+        Assert.Equal(nodes.Count, placed.Count);
+        foreach (XmlElement n in nodes)
+            Assert.Contains(n.GetAttribute("ActorID") + " " + n.GetAttribute("ActorXPos") + " " + n.GetAttribute("ActorYPos"), placed);
+        // The easy wave does not loop: after its two maps, the next wave's maps come before its meters.
+        Do("wait 26");
+        Assert.True(GameData._OnceDistance < 600);
+        Assert.NotNull(GameObject.Find("Enemy2003(Clone)"));
+        // A wave whose meters the run has reached comes next.
+        GameData._OnceDistance = 1200;
+        Do("wait 12");
+        Assert.NotNull(GameObject.Find("Enemy2004(Clone)"));
     }
 
     [Fact]
