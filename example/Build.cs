@@ -132,8 +132,9 @@ static class B
 	}
 }
 
-// The loading overlay's animation event at its end: besides the overlay's own LoadingBoard._invoke (sent to
-// the object), it calls ContinueLoginBoard._invoke, which starts the daily-login chain.
+// The menu's animation event at the end of the loading time, on an object active on every visit (the overlay's
+// own LoadingBoard._invoke stays with it): it calls ContinueLoginBoard._invoke, which starts the daily-login
+// chain, or once the login is over loops the menu music.
 class LoadingAnimationEvent : MonoBehaviour
 {
 	void _invoke()

@@ -53,7 +53,7 @@ static class Scenes
 		Common(true);
 		var loading = B.Go("Loading");
 		loading.AddComponent<LoadingBoard>();
-		loading.AddComponent<LoadingAnimationEvent>();
+		B.Anim(B.Add<LoadingAnimationEvent>(null, "LoginAnimation").gameObject, "login", 2f, "_invoke", true);
 		B.Anim(loading, "loading", 2f, "_invoke", true);
 		B.Label(loading, "Text", "Loading...");
 
@@ -248,6 +248,14 @@ static class Scenes
 
 	static void Rank()
 	{
+		var c = B.Add<CreatePlayerBoard>(null, "CreatePlayerBoard");
+		c.m_NameErrorObj = B.Go("NameErrorBoard", c.gameObject);
+		B.Label(c.m_NameErrorObj, "Text", "This name is taken");
+		B.Btn<CreatePlayerButton>(c.m_NameErrorObj, "OKbuttonNameError");
+		B.Btn<CreatePlayerButton>(c.gameObject, "OKButton");
+		B.Btn<CreatePlayerButton>(c.gameObject, "CloseButton");
+		B.Fill(c);
+
 		var r = B.Add<RankBoard>(null, "RankBoard");
 		var g = r.gameObject;
 		r.m_Area = Area(g, "RankArea");
@@ -272,14 +280,6 @@ static class Scenes
 		B.Fill(B.Btn<RankButton>(g, "CloseButton"));
 		r.m_MySelfSpr = B.Sprite(g, "MySelf", "myself").gameObject;
 		B.Fill(r);
-
-		var c = B.Add<CreatePlayerBoard>(null, "CreatePlayerBoard");
-		c.m_NameErrorObj = B.Go("NameErrorBoard", c.gameObject);
-		B.Label(c.m_NameErrorObj, "Text", "This name is taken");
-		B.Btn<CreatePlayerButton>(c.m_NameErrorObj, "OKbuttonNameError");
-		B.Btn<CreatePlayerButton>(c.gameObject, "OKButton");
-		B.Btn<CreatePlayerButton>(c.gameObject, "CloseButton");
-		B.Fill(c);
 	}
 
 	static void Login()
@@ -370,8 +370,9 @@ static class Scenes
 		B.Label(pause.m_animation, "Text", "3 2 1");
 		B.Fill(pause);
 
-		var balance = B.Fill(Board<BalanceBoard, BalanceButton>("BackButton", "RankButton"));
-		B.Label(balance.m_LoadingObj, "Text", "Loading...");
+		var balance = Board<BalanceBoard, BalanceButton>("BackButton", "RankButton");
+		B.Label(balance.m_LoadingObj = B.Go("LoadingObj"), "Text", "Loading...");
+		B.Fill(balance);
 
 		var fight = B.Add<FightUiBoard>(null, "FightUiBoard");
 		var fg = fight.gameObject;

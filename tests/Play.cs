@@ -14,7 +14,8 @@ public abstract class Play : IDisposable
     // What the game asked of devices and services (sounds, music, pay, url ...).
     protected readonly List<string> Heard = new List<string>();
 
-    protected Play() { Host.Recorded += Heard.Add; }
+    // No server: an address where nothing listens, whether or not a server runs on the default port.
+    protected Play() { Host.Recorded += Heard.Add; Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1/"); }
 
     protected void Boot() { ExampleGame.Boot(Prefs); }
 

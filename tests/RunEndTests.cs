@@ -144,6 +144,20 @@ public class RunEndTests : Play
 		Assert.Equal(1, Player.m_FinishTaskNum);
 	}
 
+	// Issue 13: leaving a run shows the loading overlay, the menu plays its music again, results → Rank asks a name.
+	[Fact]
+	public void LeavingARunShowsLoadingThenMenuMusicAndResultsRankAsksAName()
+	{
+		Run(p => { });
+		Assert.Contains("LoadingObj: Text=\"Loading...\"", Do("key Home", "click MainButton", "show"));
+		Heard.Clear();
+		Do("wait 3");
+		Assert.Contains("music u_bgm", Heard);
+		Do("click BeginGame", "wait 1", "click GoFight", "wait 6", "click BeginButton", "wait 0.1");
+		Die();
+		Assert.Contains("CreatePlayerBoard: [OKButton] [CloseButton]", Do("click GiveUpButton", "wait 1", "click RankButton", "wait 3", "show"));
+	}
+
 	[Fact]
 	public void RelayGoesOnWithAnotherRoleOnce()
 	{

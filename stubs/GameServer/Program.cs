@@ -100,6 +100,7 @@ public sealed class GameServerHandle
     {
         string id = f["userId"] ?? "";
         users.TryGetValue(id, out User u);
+        if (u == null && id != "") users[id] = u = new User(); // an id saved before a restart is still a player
         DateTime today = Now().Date;
         switch (path)
         {
@@ -144,7 +145,6 @@ public sealed class GameServerHandle
     {
         if (id == "" || name == "") return "-1";
         if (users.Any(p => p.Key != id && p.Value.Name == name)) return "-2";
-        if (u == null) users[id] = u = new User();
         foreach (JsonElement e in JsonDocument.Parse(scoresJson).RootElement.EnumerateArray())
         {
             string date = e.GetProperty("date").GetString();
