@@ -1,5 +1,4 @@
 using System.Text;
-using UnityEngine;
 using Xunit;
 
 public class BoardTests : Play
@@ -88,7 +87,7 @@ public class BoardTests : Play
         Heard.Clear();
         shown = Do("offline on", "wait 3", "click OKbuttonNetErrorWithLogin", "wait 1", "click BeginGame", "wait 1", "click GoFight", "wait 5",
             "click BeginButton", "wait 1");
-        Object.Instantiate(Resources.Load("Prefabs/Enemys/Enemy2001"), GameObject.FindGameObjectWithTag("Player").transform.position, Quaternion.identity);
+        Enemy();
         shown = Do("wait 3", "show");
         Assert.Contains("ReviveBoard", shown);
         Assert.Contains("shake Main Camera", Heard);

@@ -40,6 +40,14 @@ public abstract class Play : IDisposable
         foreach (var g in Host.SceneObjects) if (g.GetComponent<GameSprite>() != null || g.GetComponent<LoadMapData>() != null) UnityEngine.Object.Destroy(g);
     }
 
+    // An enemy meets the player, as the level places them.
+    protected void Enemy()
+    {
+        var cat = GameObject.FindGameObjectWithTag("Player");
+        if (cat != null) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Enemys/Enemy2001"), cat.transform.position, Quaternion.identity);
+        Do("wait 0.5");
+    }
+
     protected static PlayerData Player { get { return PlayerData.getInstance(); } }
 
     public void Dispose() { Host.Recorded -= Heard.Add; if (File.Exists(Prefs)) File.Delete(Prefs); }

@@ -22,13 +22,6 @@ public class RunEndTests : Play
 		Assert.True(done(), what);
 	}
 
-	void Enemy()
-	{
-		var cat = GameObject.FindGameObjectWithTag("Player");
-		if (cat != null) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Enemys/Enemy2001"), cat.transform.position, Quaternion.identity);
-		Do("wait 0.5");
-	}
-
 	// Lets enemies meet the player, as the level places them, once nothing protects it.
 	void Kill()
 	{
