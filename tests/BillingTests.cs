@@ -74,7 +74,7 @@ public class BillingTests : Play
         Do("wait 3", "click BeginGame", "wait 1", "click GoFight", "wait 6", "click BeginButton", "wait 0.1");
         ShopData.m_GameReviveRMB = 600;
         var board = ReviveManager.getInstance().m_Board.gameObject;
-        for (int i = 0; i < 90 && !board.activeSelf; i++) Do("wait 1");
+        for (int i = 0; i < 40 && !board.activeSelf; i++) Enemy();
         var s = Do("show", "click ReviveButton", "wait 1", "show");
         Assert.Contains("RMBTipsLabel=\"Revive for 6 yuan\"", s);
         Assert.Contains("pay 4", Heard);

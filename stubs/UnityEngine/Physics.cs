@@ -116,14 +116,15 @@ namespace UnityEngine
             return amin.x < bmax.x && amax.x > bmin.x && amin.y < bmax.y && amax.y > bmin.y;
         }
 
-        // The moving body lands on top of the static collider and bounces back up.
+        // The moving body lands on top of the static collider and bounces back up by the average
+        // of the two materials' bounciness (Unity's default bounce combine).
         static void PushOut(Collider moving, Rigidbody body, Collider ground)
         {
             Bounds m = moving.bounds, g = ground.bounds;
             if (m.center.y < g.center.y) return;
             body.transform.position += new Vector3(0, g.max.y - m.min.y, 0);
             var v = body.velocity;
-            if (v.y < 0) body.velocity = new Vector3(v.x, -v.y * Mathf.Max(moving.material.bounciness, ground.material.bounciness), v.z);
+            if (v.y < 0) body.velocity = new Vector3(v.x, -v.y * (moving.material.bounciness + ground.material.bounciness) / 2, v.z);
         }
     }
 }
