@@ -10,7 +10,7 @@ static class Scenes
 		Host.RegisterScene(0, "Start", Boot);
 		Host.RegisterScene(2, "Main", Menu);
 		Host.RegisterScene(3, "Game", Run);
-		Host.RegisterScene(4, "MapData_01_01", Map);
+		Host.RegisterScene(4, "MapData_00_01", Map);
 	}
 
 	// Shared by every scene: sound, network popups and polling, floating labels, the quit dialog, the pay result.
