@@ -106,7 +106,7 @@ public sealed class GameServerHandle
         {
             case "register":
                 foreach (var p in users) if (p.Value.Key == f["userKey"]) return Json(new { userId = p.Key });
-                id = (10001 + users.Count).ToString();
+                for (int n = 10001; users.ContainsKey(id = n.ToString()); n++) { } // the next free id
                 users[id] = new User { Key = f["userKey"] };
                 return Json(new { userId = id });
             case "loginReward":
