@@ -85,7 +85,7 @@ public class BoardTests : Play
 
         Boot();
         Heard.Clear();
-        shown = Do("offline on", "wait 3", "click OKbuttonNetErrorWithLogin", "wait 1", "click BeginGame", "wait 1", "click GoFight", "wait 5",
+        Do("offline on", "wait 3", "click OKbuttonNetErrorWithLogin", "wait 1", "click BeginGame", "wait 1", "click GoFight", "wait 5",
             "click BeginButton", "wait 1");
         Enemy();
         shown = Do("wait 3", "show");

@@ -9,7 +9,8 @@ public class MapCreatorTests : Play
     public void TheSweepWritesANodeForEverySpriteOfTheAuthoringScene()
     {
         var file = Application.streamingAssetsPath + "/MapData_00_01.xml";
-        var firstMap = File.ReadAllText(Application.streamingAssetsPath + "/MapData_01_01.xml");
+        var first = Application.streamingAssetsPath + "/MapData_01_01.xml";
+        var firstMap = File.ReadAllText(first);
         File.Delete(file);
         Boot();
         Assert.DoesNotContain("saved", Do("scene 4", "wait 10", "show"));
@@ -21,7 +22,7 @@ public class MapCreatorTests : Play
         Assert.Equal("6", doc.SelectSingleNode("Configurations/MapNodes/@TotalCount").Value);
         Assert.Equal("ID=1 Goodie 2101 3 0", Node(nodes[0]));
         Assert.Equal("ID=6 Enemy 2002 23 1", Node(nodes[5]));
-        Assert.Equal(firstMap, File.ReadAllText(Application.streamingAssetsPath + "/MapData_01_01.xml"));
+        Assert.Equal(firstMap, File.ReadAllText(first));
     }
 
     static string Node(XmlNode n)
