@@ -478,6 +478,7 @@ public class GameData : MonoBehaviour
         _Item_MarkPlus = 0f;
         _Item_EnemyToGoldTime = 0;
         _Item_MonsterGoldPlus = 0f;
+        _Item_EnemyMarkPlus = 0f;
         _Item_DeadNextPlayerID = 0;
 
         _Item_BeginRunDistance_ID = 0;

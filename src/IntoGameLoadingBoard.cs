@@ -9,7 +9,7 @@ public class IntoGameLoadingBoard : MonoBehaviour {
 		
 		string TipTextNO = "Tip_";
 		int TipsNO = int.Parse(UiProperties.GetDict("TipsNO"));
-		int _PickID = Random.Range(1, TipsNO);
+		int _PickID = Random.Range(1, TipsNO + 1);
 		m_TipsLabel.text = UiProperties.GetDict(TipTextNO + _PickID);
 		
 	}

@@ -606,7 +606,7 @@ public class Loop : MonoBehaviour
 			GameData._N_Magnet = false;
 			if(GameObject.FindGameObjectWithTag("Magnet") != null)
 				Destroy(GameObject.FindGameObjectWithTag("Magnet"));
-			GameData._N_ShellStartTime = 0;
+			GameData._N_MagnetStartTime = 0;
 			ButtonManager.getInstance().BeginCD();
 		}
 		
@@ -665,7 +665,7 @@ public class Loop : MonoBehaviour
 			if(DoingPause)
 				return;
 			GameData._N_Hide = false;
-			GameData._N_BadStartTime = 0;
+			GameData._N_HideStartTime = 0;
 			ButtonManager.getInstance().BeginCD();
 		}
 		#endregion

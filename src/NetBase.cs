@@ -45,7 +45,10 @@ public class NetBase
                     break;
                 case NetType.Notice:
                     GameObject.Find("SoundManager").GetComponent<SoundController>().Loop_Music("u_bgm");
-                    GameObject.Find("Loading").SetActive(false);
+                    if (GameObject.Find("Loading") != null)
+                    {
+                        GameObject.Find("Loading").SetActive(false);
+                    }
                     GameObject.Find("NetObj").GetComponent<NetOBj>().NetErrorWithLogin.SetActive(true);
                     break;
                 case NetType.NewCard:
@@ -222,14 +225,18 @@ public class NetBase
     }
 
 
-    public static void ExcuteArr(List<object> dictList, string jsonstr)
+    public static void ExcuteArr(ref List<object> dictList, string jsonstr)
     {
         dictList = Json.Deserialize(jsonstr) as List<object>;
     }
 
-    public static void ExucteMap(Dictionary<string, object> dict, List<object> dictList, string jsonstr)
+    public static void ExucteMap(ref Dictionary<string, object> dict, List<object> dictList, string jsonstr)
     {
         dict = Json.Deserialize(jsonstr) as Dictionary<string, object>;
+        if (dict == null)
+        {
+            return;
+        }
         Debug.Log(dict.GetType());
         foreach (KeyValuePair<string, object> _Pair in dict)
         {

@@ -198,7 +198,7 @@ public class PlayerBase : MonoBehaviour
 				
 				if(GameData._N_Big)
 				{
-					GameData._N_BadStartTime += GameData._PauseTime;
+					GameData._N_BigStartTime += GameData._PauseTime;
 				}
 				
 				if(GameData._N_Gold)
@@ -267,8 +267,9 @@ public class PlayerBase : MonoBehaviour
             gameObject.collider.material.bounciness = 0;
             GameObject.Find("UpButton").GetComponent<up>().flag = false;
 
-            if (!GameData._Running && !GameData._GameDiePause && GameData._Item_DieRunDistance == 0)
+            if (!GameData._Running && !GameData._GameDiePause && GameData._Item_DieRunDistance == 0 && !F_CallLiveAgain)
             {
+                F_CallLiveAgain = true;
                 Invoke("CallLiveAgain", 1.0f);
             }
 			else
@@ -515,6 +516,7 @@ public class PlayerBase : MonoBehaviour
 
     void CallLiveAgain()
     {
+		F_CallLiveAgain = false;
 		if(GameData._Item_DeadNextPlayerID != 0 && !GameData._HasDeadNextRunning)
 		{
 			F_Die = false;

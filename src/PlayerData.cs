@@ -453,7 +453,7 @@ public class PlayerData
     /// </summary>
     public void ReFreshTask()
     {
-        if((m_GrowGoldTaskisState == TASKSTATE.getted) && (m_GrowSilverTaskState == TASKSTATE.getted) && (m_GrowBronzeTaskState == TASKSTATE.getted))
+        if(m_GrowTaskIndex < TaskData.m_GoldTaskList.Count - 1 && (m_GrowGoldTaskisState == TASKSTATE.getted) && (m_GrowSilverTaskState == TASKSTATE.getted) && (m_GrowBronzeTaskState == TASKSTATE.getted))
         {
             m_GrowTaskIndex += 1;
             m_GrowGoldTaskisState = TASKSTATE.underway;

@@ -120,7 +120,7 @@ public class PreFightItem : MonoBehaviour {
 						PreFightManager.getInstance().m_PreBuyItemList.Add(m_data.m_ID);
 						PlayerData.getInstance().m_Money -= (int)(m_data.m_Money*GameConfig.VipDiscount);
 						PreFightManager.getInstance().m_UseMoney += (int)(m_data.m_Money*GameConfig.VipDiscount);
-						LogMananger.getInstance().AddConsumeLog(m_data.m_ID, m_data.m_Money);
+						LogMananger.getInstance().AddConsumeLog(m_data.m_ID, (int)(m_data.m_Money*GameConfig.VipDiscount));
 					}else{
 						PreFightManager.getInstance().m_NotEnoughTipsBoard.Show(true, PreFightManager.getInstance().GotoGoldShop, null, UiProperties.GetDict("GoldError"));
 					}
@@ -150,7 +150,6 @@ public class PreFightItem : MonoBehaviour {
 					}
 				}
 			}
-			SoundController.Play_A_Sound("u_shoping");
 		}
 	}
 
@@ -210,7 +209,8 @@ public class PreFightItem : MonoBehaviour {
 				}
 			}else{
 				Buy();
-				SoundController.Play_A_Sound("u_shoping");
+				if(isSeclect)
+					SoundController.Play_A_Sound("u_shoping");
 			}
 			break;
 		}

@@ -121,6 +121,8 @@ public class PreFightManager {
 					if(m_DestUseItemList[i].m_Diamond > m_DestUseItemList[j].m_Diamond){
 						PlayerData.getInstance().m_ItemDic[m_DestUseItemList[j].m_ID] += 1;
 						m_DestUseItemList.Remove(m_DestUseItemList[j]);
+						if(j < i) --i;
+						--j;
 					}
 				}
 			}

@@ -38,6 +38,8 @@ public class PreNotEnoughTipsBoard : MonoBehaviour {
 		GameObject.Find("SoundManager").GetComponent<SoundController>().Play_A_Sound("u_cancel");
 	}
 	private void OnCancelClick(){
+		if(m_CancelFuc != null)
+			m_CancelFuc();
 		gameObject.SetActive(false);
 		GameObject.Find("SoundManager").GetComponent<SoundController>().Play_A_Sound("u_cancel");
 	}

@@ -373,6 +373,8 @@ public class RankManager
             Debug.Log( "rank error");
             return;
         }
+        PlayerData.getInstance().m_EveryDayBestScoreList.Clear();
+        PlayerData.getInstance().SaveData();
         _RankDeSerializeJson(json);
         m_Board.Show(true, RANK_TYPE.Today);
 	}
@@ -458,8 +460,6 @@ public class RankManager
             objList.Add(m_dic);
         }
         string d = MiniJSON.Json.Serialize(objList);
-        PlayerData.getInstance().m_EveryDayBestScoreList.Clear();
-        PlayerData.getInstance().SaveData();
 		return d;
 	}
 

@@ -31,6 +31,10 @@ public class ShopHpItem : MonoBehaviour
         {
             m_PresentObj.SetActive(false);
         }
+        else
+        {
+            m_PresentObj.SetActive(true);
+        }
         m_Icon.SetSprite(g.m_IconName);
         if(m_goodsType == SHOP_TYPE.DIAMOND)
         {

@@ -202,7 +202,7 @@ public class ShopRolePetItem : MonoBehaviour {
 						PlayerData.getInstance().AddPet(m_data.m_ID);
 					}
 					ReFresh(m_data);
-					LogMananger.getInstance().AddConsumeLog(m_data.m_GoodsID, m_data.m_Money);
+					LogMananger.getInstance().AddConsumeLog(m_data.m_GoodsID, (int)(m_data.m_Money * GameConfig.VipDiscount));
 					PlayerData.getInstance().SaveData();
 				}
 				else

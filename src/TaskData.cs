@@ -69,7 +69,7 @@ public class TaskData
                 break;
             case TASKTYPE.ACCDIS:
                 {
-                    int _TotalDis = PlayerData.getInstance().m_TotalDistance + GameData._OnceGameMark;
+                    int _TotalDis = PlayerData.getInstance().m_TotalDistance + (int)GameData._OnceDistance;
                     if (_TotalDis >= g.value2)
                     {
                         rst = true;
@@ -289,7 +289,7 @@ public class TaskData
                 break;
             case TASKTYPE.ACCDIS:
                 {
-                    int _TotalDis = PlayerData.getInstance().m_TotalDistance + GameData._OnceGameMark;
+                    int _TotalDis = PlayerData.getInstance().m_TotalDistance + (int)GameData._OnceDistance;
                     if (_TotalDis >= g.value2)
                     {
                         rst = true;

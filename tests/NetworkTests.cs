@@ -88,17 +88,19 @@ public class NetworkTests : Play, IDisposable
     {
         Score("r1", "Rival", "20260304", 9000);
         Launch();
+        Player.CheckEveryDayBestSroce(new BestScore(4321, 2026, 3, 4, "1009_icon", 0));
         var s = Do("click ContinueLoginBoard/CloseButton", "wait 1", "click RankButton", "wait 1", "click OKButton", "wait 1", "show");
         Assert.Contains("CreatePlayerBoard", s);
         Assert.DoesNotContain("This name is taken", s);
         s = Do("type InputLabel Rival", "click OKButton", "wait 1", "show");
         Assert.Contains("NameErrorBoard: Text=\"This name is taken\"", s);
         Assert.Equal("", Player.m_Name);
+        Assert.Single(Player.m_EveryDayBestScoreList);
         Assert.DoesNotContain("NameErrorBoard", Do("click OKbuttonNameError", "wait 1", "show"));
         s = Do("type InputLabel Bob", "click OKButton", "wait 1", "show");
         Assert.DoesNotContain("CreatePlayerBoard", s);
         Assert.Contains("RankBoard", s);
-        Assert.Contains("NameLabel=\"Bob\" LastSroceLabel=\"0\"", s);
+        Assert.Contains("NameLabel=\"Bob\" LastSroceLabel=\"0\" TodayBestSroceLabel=\"4321\"", s);
         Launch();
         Assert.Equal("Bob", Player.m_Name);
     }
