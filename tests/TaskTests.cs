@@ -41,17 +41,14 @@ public class TaskTests : Play
     [Fact]
     public void ClaimingTheLastRoundKeepsItForTheNextLaunch()
     {
-        Boot();
-        Do("wait 1");
-        Player.m_GrowTaskIndex = TaskData.m_GoldTaskList.Count - 1;
-        Player.m_GrowGoldTaskisState = Player.m_GrowSilverTaskState = Player.m_GrowBronzeTaskState = TASKSTATE.finish;
-        Player.SaveData();
-
-        Boot();
-        Do("offline on", "wait 3", "click GoldTask/GetTaskButton", "wait 1", "click SilverTask/GetTaskButton", "wait 1", "click BronzeTask/GetTaskButton", "wait 2");
+        Start(p =>
+        {
+            p.m_GrowTaskIndex = TaskData.m_GoldTaskList.Count - 1;
+            p.m_GrowGoldTaskisState = p.m_GrowSilverTaskState = p.m_GrowBronzeTaskState = TASKSTATE.finish;
+        });
+        Do("click GoldTask/GetTaskButton", "wait 1", "click SilverTask/GetTaskButton", "wait 1", "click BronzeTask/GetTaskButton", "wait 2");
         Assert.Equal(TaskData.m_GoldTaskList.Count - 1, UnityEngine.PlayerPrefs.GetInt("m_GrowTaskIndex"));
         Boot();
-        var shown = Do("offline on", "wait 3", "show");
-        Assert.Contains("Getted<getted> RewardItemSpr<coin> RewardNumLabel=\"X500\"", shown);
+        Assert.Contains("Getted<getted> RewardItemSpr<coin> RewardNumLabel=\"X500\"", Do("wait 3", "show"));
     }
 }
