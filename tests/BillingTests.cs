@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: the billing answer reaches the game (unpaid by default; paid only where a test sets Host.BillingPaid).
+// The billing answer reaches the game (unpaid by default; paid only where a test sets Host.BillingPaid).
 public class BillingTests : Play
 {
     [Fact]

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Job A1: each launch lets a lapsed VIP go and, on a new day, rolls the free role and pet.
+// Each launch lets a lapsed VIP go and, on a new day, rolls the free role and pet.
 public class LaunchTests : Play
 {
 	// A date as PlayerData stores it ("2014-8-20"), days from today.

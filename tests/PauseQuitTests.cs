@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 9 N5 and O1 (and issue 7's pause): pause from AppQuit, continue, abandon; the quit dialog.
+// Pause from AppQuit, continue, abandon; the quit dialog.
 public class PauseQuitTests : Play
 {
 	string StartRun() { return Do("wait 3", "click BeginGame", "wait 1", "click GoFight", "wait 6", "click BeginButton", "wait 1"); }

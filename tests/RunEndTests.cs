@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: the items bought before the run, death, revive and the results.
+// The items bought before the run, death, revive and the results.
 public class RunEndTests : Play
 {
 	// Starts with saved progress, picks items on the pre-fight board (PreFightItemN) and starts the run.
@@ -137,7 +137,7 @@ public class RunEndTests : Play
 		Assert.Equal(1, Player.m_FinishTaskNum);
 	}
 
-	// Issue 13: leaving a run shows the loading overlay, the menu plays its music again, results → Rank asks a name.
+	// Leaving a run shows the loading overlay, the menu plays its music again, results → Rank asks a name.
 	[Fact]
 	public void LeavingARunShowsLoadingThenMenuMusicAndResultsRankAsksAName()
 	{
