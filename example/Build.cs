@@ -82,7 +82,7 @@ static class B
 	{
 		foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 		{
-			if (Array.IndexOf(fillable, f.FieldType) < 0 || (object)f.GetValue(c) != null || Array.IndexOf(skip, f.Name) >= 0) continue;
+			if (Array.IndexOf(fillable, f.FieldType) < 0 || f.GetValue(c) != null || Array.IndexOf(skip, f.Name) >= 0) continue;
 			var g = Go(f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name, c.gameObject);
 			object v = f.FieldType == typeof(GameObject) ? g : f.FieldType == typeof(Transform) ? g.transform : (object)g.AddComponent(f.FieldType);
 			f.SetValue(c, v);

@@ -409,7 +409,7 @@ public class GameSprite : MonoBehaviour {
 			gameObject.collider.enabled = false;
 			
 			PlayerBase.RecodeEatCount(gameObject);
-            float mark = (float)Mark * (GameData._EnemyMarkPlus + GameData._Item_EnemyMarkPlus + 1);
+            float mark = Mark * (GameData._EnemyMarkPlus + GameData._Item_EnemyMarkPlus + 1);
             if (Pet != null)
             {
                 mark *= Pet.GetComponent<Pet>().EnemyMarkPlus + 1;
@@ -451,7 +451,7 @@ public class GameSprite : MonoBehaviour {
 					gameObject.collider.enabled = false;
 					
 					PlayerBase.RecodeEatCount(gameObject);
-                    float mark = (float)Mark * (GameData._EnemyMarkPlus + GameData._Item_EnemyMarkPlus + 1);
+                    float mark = Mark * (GameData._EnemyMarkPlus + GameData._Item_EnemyMarkPlus + 1);
                     if (Pet != null)
                     {
                         mark *= Pet.GetComponent<Pet>().EnemyMarkPlus + 1;
@@ -511,7 +511,7 @@ public class GameSprite : MonoBehaviour {
 				float mark = 0;
 				if(Feature == "Star")
 				{
-                    mark = (float)Mark * (GameData._StarMarkPlus + 1);
+                    mark = Mark * (GameData._StarMarkPlus + 1);
                     if (Pet != null)
                     {
                         mark *= Pet.GetComponent<Pet>().StarMarkPlus + 1;
@@ -520,7 +520,7 @@ public class GameSprite : MonoBehaviour {
 				}
 				else if(Feature == "Sugar")
 				{
-                    mark = (float)Mark * (GameData._BreadMarkPlus + 1);
+                    mark = Mark * (GameData._BreadMarkPlus + 1);
                     if (Pet != null)
                     {
                         mark *= Pet.GetComponent<Pet>().BreadMarkPlus + 1;

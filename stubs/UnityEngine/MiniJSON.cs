@@ -62,7 +62,7 @@ namespace MiniJSON
 			}
 			if (c == '"') return Str(s, ref i);
 			foreach (string w in new string[] { "true", "false", "null" })
-				if (string.CompareOrdinal(s, i, w, 0, w.Length) == 0) { i += w.Length; return w == "null" ? null : (object)(w == "true"); }
+				if (string.CompareOrdinal(s, i, w, 0, w.Length) == 0) { i += w.Length; return w == "null" ? null : (w == "true"); }
 			int st = i;
 			while (i < s.Length && "+-.eE0123456789".IndexOf(s[i]) >= 0) i++;
 			string n = s.Substring(st, i - st);
