@@ -164,10 +164,8 @@ public class LogMananger
 
 	public void LoadLog()
 	{
-		string m_EndGameLogString = "[]";
-		string m_ConsumeLogString = "[]";
-		m_EndGameLogString = PlayerPrefs.GetString("m_EndGameLog","[]");
-		m_ConsumeLogString = PlayerPrefs.GetString("m_ConsumeLog","[]");
+		string m_EndGameLogString = PlayerPrefs.GetString("m_EndGameLog","[]");
+		string m_ConsumeLogString = PlayerPrefs.GetString("m_ConsumeLog","[]");
 
 		if (m_EndGameLogString == "null")
 			m_EndGameLogString = "[]";

@@ -174,9 +174,8 @@ public class Loop : MonoBehaviour
 			if(GameObject.Find(PetPrefabName + "(Clone)") == null && PetID != 0)
 			{
 				GameObject petPrefab = Resources.Load(this.PetFolder + PetPrefabName, typeof(GameObject)) as GameObject;
-				GameObject pett = (GameObject)Instantiate(petPrefab, 
+				pet = (GameObject)Instantiate(petPrefab, 
 				                        cat.transform.position + Vector3.left * 2 + Vector3.down * 1, Quaternion.identity);
-				pet = pett;
 				PetID = 0;
 			}
 			_HasBeginAnim = true;
@@ -236,7 +235,7 @@ public class Loop : MonoBehaviour
 				Destroy(GameObject.Find(PlayerBigPrefabName + "(Clone)"));
 			}
 			GameObject prefab = Resources.Load(this.PlayerFolder + PlayerPrefabName, typeof(GameObject)) as GameObject;
-				GameObject cat = (GameObject)Instantiate(prefab, CatPos, Quaternion.identity);
+				Instantiate(prefab, CatPos, Quaternion.identity);
 				if(GameObject.FindGameObjectWithTag("Big") != null)
 					Destroy(GameObject.FindGameObjectWithTag("Big"));
 				if(GameData._N_Big && EffectPrefabName != string.Empty)
@@ -260,7 +259,7 @@ public class Loop : MonoBehaviour
 				Destroy(GameObject.Find (PlayerPrefabName + "(Clone)"));
 			}
 			GameObject prefab = Resources.Load(this.PlayerFolder + PlayerBigPrefabName, typeof(GameObject)) as GameObject;
-			GameObject cat = (GameObject)Instantiate(prefab, CatPos, Quaternion.identity);
+			Instantiate(prefab, CatPos, Quaternion.identity);
 			GameData._BigStartTime = Time.time;
 			if(GameObject.FindGameObjectWithTag("Big") != null)
 				Destroy(GameObject.FindGameObjectWithTag("Big"));

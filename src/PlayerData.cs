@@ -291,8 +291,7 @@ public class PlayerData
         string[] ss = Tdm.Split(new char[] { '-' });
         m_LastPlayGameTime = new System.DateTime(int.Parse(ss[0]), int.Parse(ss[1]), int.Parse(ss[2]));
 
-        string str = "[]";
-        str = PlayerPrefs.GetString("m_EveryDayBestScoreList", "[]");
+        string str = PlayerPrefs.GetString("m_EveryDayBestScoreList", "[]");
         if (str == "null")
         {
             str = "[]";
@@ -361,8 +360,7 @@ public class PlayerData
     /// <param name="list"></param>
     void LoadList(string Key, List<int> list)
     {
-        string str = "[]";
-        str = PlayerPrefs.GetString(Key, "[]");
+        string str = PlayerPrefs.GetString(Key, "[]");
         //如果正在使用的角色没有数据，代表新玩家，直接使用“角色list"中除1009以外的角色
         if ((Key == "m_UseRoleList") && (str == "[]"))
         {
@@ -403,8 +401,7 @@ public class PlayerData
     /// <param name="Dic"></param>
     void LoadDic(string Key, Dictionary<int, int> Dic)
     {
-        string str = "[]";
-        str = PlayerPrefs.GetString(Key, "[]");
+        string str = PlayerPrefs.GetString(Key, "[]");
         if (str != "[]")
         {
             Dictionary<string, object> tempdic = Json.Deserialize(str) as Dictionary<string, object>;
@@ -743,8 +740,7 @@ public class PlayerData
         int day = int.Parse(detestr[2]);
         int month = int.Parse(detestr[1]);
         int year = int.Parse(detestr[0]);
-        DateTime resultTime = new DateTime(year, month, day);
-        return resultTime;
+        return new DateTime(year, month, day);
     }
     #endregion
     #region 验证Vip相关数据

@@ -441,10 +441,8 @@ public class RankManager
         foreach (BestScore item in PlayerData.getInstance().m_EveryDayBestScoreList)
         {
             Dictionary<string, object> m_dic = new Dictionary<string, object>();
-            string month = string.Empty;
-            string day = string.Empty;
-            month = item.m_Month.ToString();
-            day = item.m_Day.ToString();
+            string month = item.m_Month.ToString();
+            string day = item.m_Day.ToString();
             if(item.m_Month /10 == 0)
             {
                 month = "0" + item.m_Month.ToString();
@@ -459,8 +457,7 @@ public class RankManager
             m_dic.Add("scores", item.m_Score);
             objList.Add(m_dic);
         }
-        string d = MiniJSON.Json.Serialize(objList);
-		return d;
+        return MiniJSON.Json.Serialize(objList);
 	}
 
 	private List<RankData> DeserializeMapJson( string json)
