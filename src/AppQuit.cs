@@ -47,8 +47,8 @@ public class AppQuit : MonoBehaviour {
 				PlayerData.getInstance().SaveData();
 			}
 			AppQuitShow = true;
-			var go1 = (GameObject)Resources.Load("Prefabs/App/AppQuitCollider", typeof(GameObject));
-			AppQuitCollider = (GameObject)Instantiate(go1, new Vector3(0, 0, -9), Quaternion.identity);
+			var prefab = (GameObject)Resources.Load("Prefabs/App/AppQuitCollider", typeof(GameObject));
+			AppQuitCollider = (GameObject)Instantiate(prefab, new Vector3(0, 0, -9), Quaternion.identity);
 		}
 	}
 	

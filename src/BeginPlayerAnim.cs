@@ -14,7 +14,7 @@ public class BeginPlayerAnim : MonoBehaviour {
 	
 	void FinishPlayAnim()
 	{
-		GameObject.Find("Controllers/Manager").GetComponent<Loop>().Init01();
+		GameObject.Find("Controllers/Manager").GetComponent<Loop>().InitPlayer();
 		FightUiManager.getInstance().ShowBeginGameButton();
 		Destroy(this.gameObject);
 	}

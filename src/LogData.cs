@@ -174,34 +174,34 @@ public class LogMananger
 
 		if (m_EndGameLogString != "[]")
 		{
-			var M1 = Json.Deserialize(m_EndGameLogString) as List<object>;
+			var logList = Json.Deserialize(m_EndGameLogString) as List<object>;
 			m_EndGameLog.Clear();
-			for (int i = 0; i < M1.Count; i++)
+			for (int i = 0; i < logList.Count; i++)
 			{
-				var J1 = M1[i] as Dictionary<string, object>;
-				EndGameLog Het = new EndGameLog();
-				Het.m_guid = (string)J1["userId"];
-				Het.m_Version = J1["version"].ToString();
-				Het.m_StartGameTime =J1["startDate"].ToString();
-				Het.m_EndGameTime = J1["stopDate"].ToString();
-				m_EndGameLog.Add(Het);
+				var logMap = logList[i] as Dictionary<string, object>;
+				EndGameLog log = new EndGameLog();
+				log.m_guid = (string)logMap["userId"];
+				log.m_Version = logMap["version"].ToString();
+				log.m_StartGameTime =logMap["startDate"].ToString();
+				log.m_EndGameTime = logMap["stopDate"].ToString();
+				m_EndGameLog.Add(log);
 			}
 		}
 
 		if (m_ConsumeLogString != "[]")
 		{
-			var M1 = Json.Deserialize(m_ConsumeLogString) as List<object>;
+			var logList = Json.Deserialize(m_ConsumeLogString) as List<object>;
 			m_ConsumeLog.Clear();
-			for (int i = 0; i < M1.Count; i++)
+			for (int i = 0; i < logList.Count; i++)
 			{
-				var J1 = M1[i] as Dictionary<string, object>;
-				ConsumeLog Het = new ConsumeLog();
-				Het.m_guid = J1["userId"].ToString();
-				Het.m_Version = J1["version"].ToString();
-				Het.m_ConsumeTime = J1["createDate"].ToString();
-				Het.m_GoodsID = int.Parse(J1["goodsId"].ToString());
-				Het.m_Gold = int.Parse(J1["gold"].ToString());
-				m_ConsumeLog.Add(Het);
+				var logMap = logList[i] as Dictionary<string, object>;
+				ConsumeLog log = new ConsumeLog();
+				log.m_guid = logMap["userId"].ToString();
+				log.m_Version = logMap["version"].ToString();
+				log.m_ConsumeTime = logMap["createDate"].ToString();
+				log.m_GoodsID = int.Parse(logMap["goodsId"].ToString());
+				log.m_Gold = int.Parse(logMap["gold"].ToString());
+				m_ConsumeLog.Add(log);
 			}
 		}
 	}

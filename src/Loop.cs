@@ -163,7 +163,7 @@ public class Loop : MonoBehaviour
 		}
 	}
 	
-	public void Init01()
+	public void InitPlayer()
 	{
 		if(CatId == 0 && GameObject.Find(PlayerPrefabName + "(Clone)") == null)
 		{
@@ -218,7 +218,7 @@ public class Loop : MonoBehaviour
 				Destroy(GameObject.FindGameObjectWithTag("Player"));
 			GameObject.Find("Controllers/Manager").GetComponent<GameData>().Init();
 			Init();
-			Init01();
+			InitPlayer();
 			ButtonManager.getInstance().ShowButton(true);
 			GameData.Running(GameData.RUNNING_TYPE.DEAD_NEXT_RUNNING);
 			FightUiManager.getInstance().UsedItem(GameData._Item_DeadNextPlayer_ID);

@@ -56,10 +56,10 @@ public class MainGameButton : MonoBehaviour {
 				MainGameManager.getInstance().m_Board.unFinishObj.SetActive(true);
 				break;
 			case "RankButton":
-					var psc = new NetBase(NetConfig.NetAddDiamondAdress);
-					psc.AddValue("userId", PlayerData.getInstance().m_guid);
-					psc.m_func = TestNeting;
-					psc.send(false);
+					var rankNet = new NetBase(NetConfig.NetAddDiamondAdress);
+					rankNet.AddValue("userId", PlayerData.getInstance().m_guid);
+					rankNet.m_func = TestNeting;
+					rankNet.send(false);
 				Debug.Log("RankButton");
 				break;
 			case "AddDiamondButton":
@@ -101,10 +101,10 @@ public class MainGameButton : MonoBehaviour {
 				VipManager.getInstance().Show(true);
 				break;
     		case "NoticeButton":
-					var psc2 = new NetBase(NetConfig.NetAddDiamondAdress);
-					psc2.AddValue("userId", PlayerData.getInstance().m_guid);
-					psc2.m_func = TestNetingNotice;
-					psc2.send(false);
+					var noticeNet = new NetBase(NetConfig.NetAddDiamondAdress);
+					noticeNet.AddValue("userId", PlayerData.getInstance().m_guid);
+					noticeNet.m_func = TestNetingNotice;
+					noticeNet.send(false);
     				break;
 			case "NewCardButton":
 					NewPlayerCardManager.getInstance().Show(true);
@@ -131,7 +131,7 @@ public class MainGameButton : MonoBehaviour {
 	{
 		RankManager.getInstance().Show(true, RANK_TYPE.Today);
 	}
-	void TestNetingNotice(string Josn)
+	void TestNetingNotice(string json)
 	{
 		NoticeManager.getInstance().Show(true);
 	}

@@ -287,8 +287,8 @@ public class PlayerData
         LoadDic("m_ItemDic", m_ItemDic);
         
         //最后一次进行游戏的日子
-        string Tdm = PlayerPrefs.GetString("m_LastPlayGameTimeString", "2014-8-20");
-        string[] ss = Tdm.Split(new char[] { '-' });
+        string lastPlayDate = PlayerPrefs.GetString("m_LastPlayGameTimeString", "2014-8-20");
+        string[] ss = lastPlayDate.Split(new char[] { '-' });
         m_LastPlayGameTime = new System.DateTime(int.Parse(ss[0]), int.Parse(ss[1]), int.Parse(ss[2]));
 
         string str = PlayerPrefs.GetString("m_EveryDayBestScoreList", "[]");
@@ -652,14 +652,14 @@ public class PlayerData
     /// <summary>
     /// 获取玩家唯一ID的成功回调方法
     /// </summary>
-    /// <param name="josn"></param>
-    void GetPlayerSucced(string josn)
+    /// <param name="json"></param>
+    void GetPlayerSucced(string json)
     {
-        if (josn.StartsWith("-1"))
+        if (json.StartsWith("-1"))
         {
             return;
         }
-        Dictionary<string, object> tempdict = Json.Deserialize(josn) as Dictionary<string, object>;
+        Dictionary<string, object> tempdict = Json.Deserialize(json) as Dictionary<string, object>;
         m_guid = tempdict["userId"].ToString();
         SaveData();
         if (m_getidsucfuc != null) { m_getidsucfuc(); }        

@@ -60,8 +60,8 @@ public class PreFightManager {
 		m_Board.gameObject.SetActive(false);
 		MainGameManager.getInstance().Show(true, null);
 	}
-	public void RandomLuck(ITEMUSETYPE ii){
-		if(ii == ITEMUSETYPE.RANDOM_ITEM){
+	public void RandomLuck(ITEMUSETYPE type){
+		if(type == ITEMUSETYPE.RANDOM_ITEM){
 			int index = ItemData.ConcealItemList.Count;
 			PlayerData.getInstance().m_LuckItem = Random.Range(0, index);
 			m_Board.ShowLuckItem(true);
@@ -104,12 +104,12 @@ public class PreFightManager {
 		}
 	
 		//消耗库存道具
-		int[] ss = new int[PlayerData.getInstance().m_ItemDic.Keys.Count];
-		PlayerData.getInstance().m_ItemDic.Keys.CopyTo(ss, 0);
+		int[] itemIDs = new int[PlayerData.getInstance().m_ItemDic.Keys.Count];
+		PlayerData.getInstance().m_ItemDic.Keys.CopyTo(itemIDs, 0);
 		foreach(UseItemData u in m_DestUseItemList){
-			foreach(int i in ss){
-				UseItemData uu = ItemData.FindItemUseData(i, ITEMDATA_TYPE.Shop);
-				if(u == uu){
+			foreach(int i in itemIDs){
+				UseItemData shopItem = ItemData.FindItemUseData(i, ITEMDATA_TYPE.Shop);
+				if(u == shopItem){
 					PlayerData.getInstance().m_ItemDic[i] -= 1;
 				}
 			}
@@ -133,19 +133,19 @@ public class PreFightManager {
 			//有备用道具
 			m_HaveRandomItem = true;
 			bool isExist = false;
-			UseItemData uuu = ItemData.ConcealItemList[PlayerData.getInstance().m_LuckItem];
+			UseItemData luckItem = ItemData.ConcealItemList[PlayerData.getInstance().m_LuckItem];
 			for(int i = 0; i < m_DestUseItemList.Count; ++i){
-				if(uuu.m_Type == m_DestUseItemList[i].m_Type){
+				if(luckItem.m_Type == m_DestUseItemList[i].m_Type){
 					//替换该类现有道具
 					PlayerData.getInstance().m_ItemDic[m_DestUseItemList[i].m_ID] += 1;
-					m_DestUseItemList[i] = uuu;
+					m_DestUseItemList[i] = luckItem;
 					PlayerData.getInstance().m_LuckItem = -1;
 					isExist = true;
 					break;
 				}
 			}
 			if(!isExist){
-				m_DestUseItemList.Add(uuu);
+				m_DestUseItemList.Add(luckItem);
 				PlayerData.getInstance().m_LuckItem = -1;
 			}
 		}

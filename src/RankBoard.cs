@@ -379,7 +379,7 @@ public class RankManager
         m_Board.Show(true, RANK_TYPE.Today);
 	}
 
-    private void SendGetRank(string josn)
+    private void SendGetRank(string json)
     {
         m_RankDataList = new List<RankData>();
         m_Board.ReFreshRank(RANK_TYPE.Today);
@@ -414,12 +414,12 @@ public class RankManager
         netBase.send(false); 
     }
 
-    private void SendSetNameSuc(string josn)
+    private void SendSetNameSuc(string json)
     {
-        if (josn == "-2" || josn == "-1")
+        if (json == "-2" || json == "-1")
         {
             Debug.Log("Name error");
-            if (josn == "-2")
+            if (json == "-2")
             {
                 m_CreateBoard.m_NameErrorObj.SetActive(true);
             }

@@ -105,7 +105,7 @@ public class ResourceBoard : MonoBehaviour
 
         int deltaTime = MinusTime.Days * 24 * 60 * 60 + MinusTime.Hours * 60 * 60 + MinusTime.Minutes * 60 + MinusTime.Seconds;
         int addIndex = deltaTime / (int)GameConfig.RevertLifeTime;
-        int test = deltaTime % (int)GameConfig.RevertLifeTime;
+        int passedSeconds = deltaTime % (int)GameConfig.RevertLifeTime;
         if (deltaTime < 0)
         {
             return;
@@ -120,11 +120,11 @@ public class ResourceBoard : MonoBehaviour
             }
             else
             {
-                LeftSecond = GameConfig.RevertLifeTime - test;
+                LeftSecond = GameConfig.RevertLifeTime - passedSeconds;
                 isCompute = true;
             }
         }
-        PlayerData.getInstance().m_LastGameTime = System.DateTime.Now.AddSeconds(-test);
+        PlayerData.getInstance().m_LastGameTime = System.DateTime.Now.AddSeconds(-passedSeconds);
         PlayerData.getInstance().SaveHpTime();
         ReFeshResource();
         PlayerData.getInstance().SaveData();
