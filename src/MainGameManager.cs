@@ -3,7 +3,7 @@ using UnityEngine;
 public class MainGameManager {
 	
 	//单例模式
-    private static MainGameManager m_Manger;
+    private static MainGameManager m_Manager;
 
     //主UI界面
     public MainGameBoard m_Board;
@@ -19,11 +19,11 @@ public class MainGameManager {
 
     public static MainGameManager getInstance()
     {
-        if (m_Manger == null)
+        if (m_Manager == null)
         {
-            m_Manger = new MainGameManager();
+            m_Manager = new MainGameManager();
         }
-        return m_Manger;
+        return m_Manager;
     }
 	
     public void Show(bool b, EZAnimation.CompletionDelegate del)

@@ -230,7 +230,7 @@ public class NetBase
         dictList = Json.Deserialize(jsonstr) as List<object>;
     }
 
-    public static void ExucteMap(ref Dictionary<string, object> dict, List<object> dictList, string jsonstr)
+    public static void ExcuteMap(ref Dictionary<string, object> dict, List<object> dictList, string jsonstr)
     {
         dict = Json.Deserialize(jsonstr) as Dictionary<string, object>;
         if (dict == null)
