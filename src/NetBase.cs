@@ -45,10 +45,6 @@ public class NetBase
                     break;
                 case NetType.Notice:
                     GameObject.Find("SoundManager").GetComponent<SoundController>().Loop_Music("u_bgm");
-                    if (GameObject.Find("Loading") != null)
-                    {
-                        GameObject.Find("Loading").SetActive(false);
-                    }
                     GameObject.Find("NetObj").GetComponent<NetOBj>().NetErrorWithLogin.SetActive(true);
                     break;
                 case NetType.NewCard:
